@@ -1,0 +1,75 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ArcadeCreditsDisplay : MonoBehaviour
+{
+	public static ArcadeCreditsDisplay reference;
+	
+	[SerializeField] private Text creditsText;
+	[SerializeField] private Animator cAnimator;
+	
+	[SerializeField] private GameObject freePlayOn;
+	[SerializeField] private GameObject freePlayOff;
+	[SerializeField] private GameObject consolationCreditText;
+
+	private int tempCredits;
+	private bool tempFreePlay;
+
+
+	void Awake()
+	{
+		reference = this;
+
+		// Depends on ArcadeCredits.instance already being set. Its Awake must run before this one.
+		UpdateCreditsText(ArcadeCredits.instance.GetCredits(), false);
+		tempFreePlay = ArcadeCredits.instance.GetFreePlay();
+		SetFreePlay(tempFreePlay);
+	}
+
+	public void UpdateCreditsText(int credits, bool showAnimation)
+	{
+		// While in free play, the count is not stored here. Leaving free play shows the last value
+		// recorded before it started.
+		if (tempFreePlay) return; // Ignore text updates if in free play mode
+		
+		tempCredits = credits; // If not in free play, remember this credits it has just been updated.
+		creditsText.text = credits.ToString();
+
+		if (showAnimation)
+		{
+			cAnimator.SetTrigger("CreditAdded");
+		}
+	}
+
+
+	public void SetFreePlay(bool freePlay)
+	{
+		tempFreePlay = freePlay;
+
+		if (freePlay)
+		{
+			freePlayOff.SetActive(false);
+			
+			// Testing here
+			if (!App.IsSpecialEventBuild())
+			{
+				creditsText.text = "FREE PLAY";
+				freePlayOn.SetActive(true);
+			}
+		}
+		else
+		{
+			// Only shows the cached count once tempFreePlay is false, so the check inside
+			// UpdateCreditsText lets it through.
+			UpdateCreditsText(tempCredits, false);
+			freePlayOff.SetActive(true);
+			freePlayOn.SetActive(false);
+		}
+	}
+
+
+	public void SetConsolationCreditTextVisible(bool visible)
+	{
+		consolationCreditText.SetActive(visible);
+	}
+}

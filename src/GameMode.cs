@@ -1,0 +1,11 @@
+/// <summary>
+/// Game mode.
+/// </summary>
+public enum GameMode
+{
+    /// <summary>
+    /// The game modes.
+    /// </summary>
+    Normal,
+    CoinGrab
+}

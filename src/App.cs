@@ -193,6 +193,7 @@ public class App : MonoBehaviour {
       mobileStoreServices.StartManually();
       var achievementTracker = gameObject.AddComponent(typeof(AchievementTracker)) as AchievementTracker;
       achievementTracker.StartManually(appConfig.platform);
+      usingAchievements = true;
     }
   }
 

@@ -31,7 +31,7 @@ public class AudioPlayer : MonoBehaviour
 	}
 
 
-	public static void PlaySoundEffectNormal(AudioClip clip, float pitchVariance)
+	public static void PlaySoundEffectNormal(AudioClip clip, float pitchVariance = 0f)
 	{
 		// A variance of v gives a pitch in the range [1-v, 1+v]. With v at 0, the pitch stays at
 		// 1.
@@ -42,7 +42,7 @@ public class AudioPlayer : MonoBehaviour
 		instance.cAudioSourceNormal.PlayOneShot(clip);
 	}
 
-	public static void PlaySoundEffectDucked(AudioClip clip, float pitchVariance)
+	public static void PlaySoundEffectDucked(AudioClip clip, float pitchVariance = 0f)
 	{
 		float randomPitch = 1f + Random.Range(-pitchVariance, pitchVariance);
 		instance.cAudioSourceDucked.pitch = randomPitch;

@@ -136,7 +136,7 @@ public class DialogueManager : MonoBehaviour
             return;
         }
 
-        if (dialogueEmotion == Emotion.Happy)
+        if (dialogueEmotion == Emotion.Surprise)
         {
             cAnimator.Play("Surprise");
         }

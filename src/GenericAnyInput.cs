@@ -16,7 +16,7 @@ public class GenericAnyInput : MonoBehaviour {
 		currentPlatform = App.GetPlatform();
 
 		// Switch sets both keys and touch, so it accepts either.
-		if (currentPlatform == Platform.Editor || currentPlatform == Platform.Steam || currentPlatform == Platform.WebPlayer || currentPlatform == Platform.NintendoSwitch) {
+		if (currentPlatform == Platform.Standalone || currentPlatform == Platform.Steam || currentPlatform == Platform.WebPlayer || currentPlatform == Platform.NintendoSwitch) {
 			checkKeys = true;
 		}
 

@@ -80,7 +80,7 @@ public class Jukebox : MonoBehaviour
 	/// <summary>
 	/// The delay argument is ignored, and playback always starts immediately.
 	/// </summary>
-	public void PlayMain(float playDelay)
+	public void PlayMain(float playDelay = 0f)
 	{
 		if (currentSetting == 0) { return; }
 		

@@ -127,7 +127,7 @@ public class ObjectDeath : MonoBehaviour
     private void Collided(bool preventScore)
     {
         // A pooled effect takes priority; the prefab is only used when no pool type is set.
-        if (poolObject != PoolObjectType.None)
+        if (poolObject != PoolObjectType.NULL)
         {
             ObjectPooler.reference.SpawnObjectFromPool(poolObject, transform.position);
         }

@@ -58,6 +58,7 @@ public class Purchaser : MonoBehaviour
 
     public void CheckProductOwnershipOnce(string productId)    
     {
+        ((PurchaseProcessing)FindObjectOfType(typeof(PurchaseProcessing))).ProductReceiptTimeout();
     }
 
     /// <summary>

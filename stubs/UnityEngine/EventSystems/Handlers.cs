@@ -1,0 +1,28 @@
+// Stand-in for Unity's UnityEngine.EventSystems handler interfaces (engine not available here): the
+// UI events a component can receive from the EventSystem.
+namespace UnityEngine.EventSystems
+{
+	public interface IEventSystemHandler
+	{
+	}
+
+	public interface ISelectHandler : IEventSystemHandler
+	{
+		void OnSelect(BaseEventData eventData);
+	}
+
+	public interface IDeselectHandler : IEventSystemHandler
+	{
+		void OnDeselect(BaseEventData eventData);
+	}
+
+	public interface IMoveHandler : IEventSystemHandler
+	{
+		void OnMove(AxisEventData eventData);
+	}
+
+	public interface ISubmitHandler : IEventSystemHandler
+	{
+		void OnSubmit(BaseEventData eventData);
+	}
+}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's asset types (engine not available here): AudioClip and Sprite are blank
-// placeholders with a name; Texture2D and RenderTexture hold only their size; Rect is a rectangle.
+// placeholders with a name; Texture2D and RenderTexture hold nothing; Rect is a rectangle.
 namespace UnityEngine
 {
 	public sealed class AudioClip : Object
@@ -31,19 +31,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class Texture : Object
-	{
-		public int width { get; protected set; }
-
-		public int height { get; protected set; }
-	}
-
-	public sealed class Texture2D : Texture
+	public sealed class Texture2D : Object
 	{
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain)
 		{
-			this.width = width;
-			this.height = height;
 		}
 
 		public void ReadPixels(Rect source, int destX, int destY)
@@ -55,14 +46,12 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class RenderTexture : Texture
+	public sealed class RenderTexture : Object
 	{
 		public static RenderTexture active { get; set; }
 
 		public RenderTexture(int width, int height, int depth)
 		{
-			this.width = width;
-			this.height = height;
 		}
 	}
 }

@@ -106,7 +106,7 @@ namespace UnityEngine
 			}
 			if (value.GetType().IsDefined(typeof(SerializableAttribute), false))
 			{
-				object copy = Activator.CreateInstance(value.GetType(), true);
+				object copy = SerializedFields.NewInstance(value.GetType());
 				CopyFields(value, copy, map);
 				return copy;
 			}

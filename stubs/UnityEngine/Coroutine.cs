@@ -27,6 +27,7 @@ namespace UnityEngine
 		private int lastFrame;
 		private float resumeTime;
 		private Coroutine waitingOn;
+		private Coroutine waitingParent;
 
 		internal bool done;
 
@@ -65,6 +66,10 @@ namespace UnityEngine
 			}
 			if (done)
 			{
+				if (waitingParent != null && !waitingParent.done)
+				{
+					waitingParent.Advance();
+				}
 				return;
 			}
 			object current = routine.Current;
@@ -74,11 +79,21 @@ namespace UnityEngine
 			}
 			else if (current is Coroutine other)
 			{
-				waitingOn = other;
+				WaitOn(other);
 			}
 			else if (current is IEnumerator nested)
 			{
-				waitingOn = owner.StartCoroutine(nested);
+				WaitOn(owner.StartCoroutine(nested));
+			}
+		}
+
+		/// <summary>Resumes when the other coroutine ends (in the same frame, as the engine does).</summary>
+		private void WaitOn(Coroutine other)
+		{
+			waitingOn = other;
+			if (other != null)
+			{
+				other.waitingParent = this;
 			}
 		}
 

@@ -68,12 +68,9 @@ namespace UnityEngine
 		/// <summary>Destroys every object and clears all engine state except scene registrations.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject root in Roots())
 			{
-				if (!go.destroyed && go.transform.parent == null)
-				{
-					DestroyNow(go);
-				}
+				DestroyNow(root);
 			}
 			objects.Clear();
 			behaviours.Clear();
@@ -157,7 +154,7 @@ namespace UnityEngine
 				behaviour.awoken = true;
 				Message.Send(behaviour, "Awake");
 			}
-			bool shouldBeEnabled = behaviour.awoken && !behaviour.destroyed && behaviour.isActiveAndEnabled;
+			bool shouldBeEnabled = behaviour.awoken && behaviour.isActiveAndEnabled;
 			if (shouldBeEnabled && !behaviour.enableSent)
 			{
 				behaviour.enableSent = true;

@@ -37,11 +37,6 @@ namespace UnityEngine
 			get { return (Transform)components[0]; }
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public bool activeSelf
 		{
 			get { return active; }

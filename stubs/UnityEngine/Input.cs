@@ -4,7 +4,7 @@
 // axis and button names map to the arrow keys, Return and Escape.
 using System;
 using System.Collections.Generic;
-using System.Text;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -152,17 +152,7 @@ namespace UnityEngine
 			{
 				return code.Substring(0, code.Length - "Arrow".Length).ToLowerInvariant();
 			}
-			StringBuilder words = new StringBuilder();
-			for (int i = 0; i < code.Length; i++)
-			{
-				bool wordStart = i > 0 && (char.IsUpper(code[i]) || (char.IsDigit(code[i]) && !char.IsDigit(code[i - 1])));
-				if (wordStart)
-				{
-					words.Append(' ');
-				}
-				words.Append(char.ToLowerInvariant(code[i]));
-			}
-			return words.ToString();
+			return Regex.Replace(code, "(?<=[a-z])(?=[A-Z0-9])|(?<=[0-9])(?=[A-Z])", " ").ToLowerInvariant();
 		}
 	}
 }

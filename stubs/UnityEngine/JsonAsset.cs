@@ -70,7 +70,7 @@ namespace UnityEngine
 			}
 			else if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type))
 			{
-				object instance = Activator.CreateInstance(type, true);
+				object instance = SerializedFields.NewInstance(type);
 				foreach (FieldInfo inner in SerializedFields.Of(type))
 				{
 					FillEmpty(instance, inner, depth + 1);
@@ -157,7 +157,7 @@ namespace UnityEngine
 				Type from = implicitConversion.GetParameters()[0].ParameterType;
 				return implicitConversion.Invoke(null, new[] { Convert(json, from) });
 			}
-			object instance = type == typeof(Color) ? new Color(0f, 0f, 0f, 1f) : Activator.CreateInstance(type, true);
+			object instance = type == typeof(Color) ? new Color(0f, 0f, 0f, 1f) : SerializedFields.NewInstance(type);
 			Fill(instance, json);
 			return instance;
 		}

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Screen and Resolution (engine not available here): a 1920x1080
-// full-screen display whose size and mode the code can change.
+// full-screen display whose size and mode the code can change. As the player does, it keeps the
+// last size and mode in PlayerPrefs and opens with them at the next start.
 namespace UnityEngine
 {
 	public struct Resolution
@@ -15,11 +16,23 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; private set; }
+		private const string WidthKey = "Screenmanager Resolution Width";
+		private const string HeightKey = "Screenmanager Resolution Height";
+		private const string FullScreenKey = "Screenmanager Fullscreen mode";
+		private static bool loaded;
+		private static int currentWidth;
+		private static int currentHeight;
+		private static bool currentFullScreen;
 
-		public static int height { get; private set; }
+		public static int width { get { Load(); return currentWidth; } }
 
-		public static bool fullScreen { get; set; }
+		public static int height { get { Load(); return currentHeight; } }
+
+		public static bool fullScreen
+		{
+			get { Load(); return currentFullScreen; }
+			set { SetResolution(width, height, value); }
+		}
 
 		public static bool autorotateToPortrait { get; set; }
 
@@ -50,14 +63,28 @@ namespace UnityEngine
 
 		public static void SetResolution(int newWidth, int newHeight, bool newFullScreen)
 		{
-			width = newWidth;
-			height = newHeight;
-			fullScreen = newFullScreen;
+			loaded = true;
+			currentWidth = newWidth;
+			currentHeight = newHeight;
+			currentFullScreen = newFullScreen;
+			PlayerPrefs.SetInt(WidthKey, newWidth);
+			PlayerPrefs.SetInt(HeightKey, newHeight);
+			PlayerPrefs.SetInt(FullScreenKey, newFullScreen ? 1 : 0);
+		}
+
+		/// <summary>The size and mode kept from the last run, else 1920x1080 full screen.</summary>
+		private static void Load()
+		{
+			if (loaded) return;
+			loaded = true;
+			currentWidth = PlayerPrefs.GetInt(WidthKey, 1920);
+			currentHeight = PlayerPrefs.GetInt(HeightKey, 1080);
+			currentFullScreen = PlayerPrefs.GetInt(FullScreenKey, 1) == 1;
 		}
 
 		internal static void Reset()
 		{
-			SetResolution(1920, 1080, true);
+			loaded = false;
 			autorotateToPortrait = autorotateToPortraitUpsideDown = true;
 			autorotateToLandscapeLeft = autorotateToLandscapeRight = true;
 		}

@@ -1,8 +1,10 @@
 // Stand-in for Unity's serialization rules (engine not available here): which fields of a type are
-// saved data, used by Instantiate (to copy) and Resources.Load (to fill from JSON).
+// saved data, and how a saved object is made; used by Instantiate (to copy) and Resources.Load (to fill
+// from JSON).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -36,6 +38,13 @@ namespace UnityEngine
 			}
 			cache[type] = fields;
 			return fields;
+		}
+
+		/// <summary>A new instance as the serializer makes it: by the parameterless constructor if there is one.</summary>
+		internal static object NewInstance(Type type)
+		{
+			bool hasDefault = type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null;
+			return hasDefault ? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type);
 		}
 
 		private static bool IsSerialized(FieldInfo field)

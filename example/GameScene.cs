@@ -127,11 +127,6 @@ public static class GameScene
         var canvas = SceneKit.UI("Canvas");
         SceneKit.Add<Canvas>(canvas).worldCamera = canvasCamera;
         var window = SceneKit.UI("GameWindow", canvas);
-        var tatePrefab = SceneKit.UI("TATEModeAdjuster", prefabs);
-        SceneKit.Add<CanvasController>(canvas,
-            "root", canvas.transform,
-            "portraitWindowRect", window.transform,
-            "tateModePrefab", SceneKit.Add<TATEModeAdjuster>(tatePrefab));
 
         var dithering = SceneKit.UI("EdgeDithering", window);
         SceneKit.Add<Image>(dithering).sprite = SceneKit.Sprite("EdgeDithering");
@@ -154,6 +149,14 @@ public static class GameScene
             "tokenOnWeb", "INPUT_ClickToStart");
 
         gameOverButtons = GameOver(window, gameCamera, canvasCamera);
+
+        // Added last: its Awake moves the window under the TATE adjuster, which wakes what is
+        // still asleep under it in hierarchy order; by then the window has woken in creation order.
+        var tatePrefab = SceneKit.UI("TATEModeAdjuster", prefabs);
+        SceneKit.Add<CanvasController>(canvas,
+            "root", canvas.transform,
+            "portraitWindowRect", window.transform,
+            "tateModePrefab", SceneKit.Add<TATEModeAdjuster>(tatePrefab));
     }
 
     private static void ScoreCounter(GameObject window)

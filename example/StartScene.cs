@@ -52,14 +52,14 @@ public static class StartScene
         var specialEvent = SceneKit.Obj("SpecialEventBorder", border, false);
         SceneKit.Label(specialEvent, "SpecialEventText", "SYS_SpecialEvent");
         SceneKit.Add<BorderArtworkManager>(border,
-            "artworkFull", Artwork(border, "ArtworkFull"),
-            "artworkSimple", Artwork(border, "ArtworkSimple"),
+            "artworkFull", Artwork(border, "ArtworkFull", false),
+            "artworkSimple", Artwork(border, "ArtworkSimple", true),
             "specialEventObjects", new[] { specialEvent });
     }
 
-    private static GameObject Artwork(GameObject parent, string name)
+    private static GameObject Artwork(GameObject parent, string name, bool active)
     {
-        var artwork = SceneKit.Obj(name, parent, false);
+        var artwork = SceneKit.Obj(name, parent, active);
         SceneKit.Add<SpriteRenderer>(artwork).sprite = SceneKit.Sprite(name);
         return artwork;
     }

@@ -26,7 +26,7 @@ public static class TitleScene
         SceneKit.Add<CanvasCamera>(camera);
 
         SceneKit.Add<GameSpeed>(SceneKit.Obj("GameSpeed"));
-        var pooler = Pooler(prefabs);
+        Pooler(prefabs);
 
         // The canvas: the adjuster that CanvasController makes turns the portrait window for TATE.
         var canvas = SceneKit.UI("Canvas");
@@ -49,7 +49,7 @@ public static class TitleScene
 
         var home = Home(pages);
         Options(pages);
-        Colours(pages, prefabs);
+        Colours(pages);
         Stats(pages);
         Plus(pages, dialogue.gameObject);
         var arcade = Arcade(pages, highScore, out GameObject attract);
@@ -84,17 +84,26 @@ public static class TitleScene
         var escape = SceneKit.Obj("EscapeButton");
         SceneKit.Add<EscapeButton>(escape, "output", SceneKit.Add<ButtonOutput_QuitApp>(escape));
 
-        DemoPlayer(pooler);
+        DemoPlayer();
     }
 
     /// <summary>The menu pages, made inactive; MenuPageManager shows one at a time.</summary>
     private sealed class Pages
     {
-        public readonly GameObject Menu;
-        public MenuPage Home, Options, DeleteConfirm, Colours, Stats, Plus;
+        private readonly GameObject Menu;
+        public readonly MenuPage Home, Options, DeleteConfirm, Colours, Stats, Plus;
         public PurchaseProcessing Purchase;
 
-        public Pages(GameObject menu) { Menu = menu; }
+        public Pages(GameObject menu)
+        {
+            Menu = menu;
+            Home = Page("HomePage", "HEADER_Home");
+            Options = Page("OptionsPage", "HEADER_Options");
+            DeleteConfirm = Page("DeleteDataPage", "HEADER_DeleteData");
+            Colours = Page("ColoursPage", "HEADER_Colours");
+            Stats = Page("StatsPage", "HEADER_Stats");
+            Plus = Page("PlusPage", "HEADER_Plus");
+        }
 
         public MenuPage Page(string name, string headerToken)
         {
@@ -106,12 +115,6 @@ public static class TitleScene
 
     private static ButtonObject Home(Pages pages)
     {
-        pages.Home = pages.Page("HomePage", "HEADER_Home");
-        pages.Options = pages.Page("OptionsPage", "HEADER_Options");
-        pages.DeleteConfirm = pages.Page("DeleteDataPage", "HEADER_DeleteData");
-        pages.Colours = pages.Page("ColoursPage", "HEADER_Colours");
-        pages.Stats = pages.Page("StatsPage", "HEADER_Stats");
-        pages.Plus = pages.Page("PlusPage", "HEADER_Plus");
         var page = pages.Home.gameObject;
 
         var play = SceneKit.Button(page, "Play", "BUTTON_LABEL_Play", "DL_Play");
@@ -213,7 +216,7 @@ public static class TitleScene
         return button;
     }
 
-    private static void Colours(Pages pages, GameObject prefabs)
+    private static void Colours(Pages pages)
     {
         var page = pages.Colours.gameObject;
 
@@ -318,7 +321,7 @@ public static class TitleScene
         var page = pages.Page("ArcadePage", "");
         var go = page.gameObject;
         var play = SceneKit.Button(go, "ArcadePlay", "BUTTON_LABEL_Play", null);
-        var playOutput = SceneKit.Output<ButtonOutput_LoadLevel>(play, "levelToLoad", "Game", "fadeOutMusic", true);
+        SceneKit.Output<ButtonOutput_LoadLevel>(play, "levelToLoad", "Game", "fadeOutMusic", true);
         var insertToken = SceneKit.Button(go, "InsertToken", "ARC_InsertToken", null);
 
         var prompt = SceneKit.UI("PressToStart", go);
@@ -329,7 +332,6 @@ public static class TitleScene
         SceneKit.Add<ArcadeIcon>(go,
             "selectionWithCredits", play,
             "selectionWithoutCredits", insertToken,
-            "buttonOutputWithCredits", playOutput,
             "pressToStartAnimator", promptAnimator,
             "pressToPlayText", promptText,
             "isTitleScreen", true,
@@ -394,7 +396,7 @@ public static class TitleScene
     // ---------------------------------------------------------------- demo ship
 
     /// <summary>The pool of the only bullets the demo ship fires (it never powers up).</summary>
-    private static ObjectPooler Pooler(GameObject prefabs)
+    private static void Pooler(GameObject prefabs)
     {
         var bullet = SceneKit.Obj("Bullet1", prefabs);
         bullet.tag = "Bullet";
@@ -404,7 +406,7 @@ public static class TitleScene
         SceneKit.Add<MoveConstantly>(bullet, "movement", new Vector3(0f, 0.3f, 0f));
         var bulletPrefab = SceneKit.Add<PlayerBullet>(bullet, "poolObjectType", "Bullet1");
 
-        var pooler = SceneKit.Add<ObjectPooler>(SceneKit.Obj("ObjectPooler"),
+        SceneKit.Add<ObjectPooler>(SceneKit.Obj("ObjectPooler"),
             "topUpAmount", 5,
             "pools", new[] { new ObjectPooler.Pool { objectType = PoolObjectType.Bullet1, prefab = bulletPrefab, startSize = 10 } });
 
@@ -413,14 +415,13 @@ public static class TitleScene
         cull.transform.position = new Vector3(0f, 9f, 0f);
         SceneKit.Add<Collider>(cull, "size", new Vector3(30f, 1f, 1f));
         SceneKit.Add<ObjectCullTrigger>(cull, "preventStatsForTitleScreen", true, "cullBullets", true);
-        return pooler;
     }
 
     /// <summary>
     /// The player ship: TitleScreen removes its gameplay input and turns it on in demo mode, then
     /// PlayerDemo flies it from side to side, turning and firing.
     /// </summary>
-    private static void DemoPlayer(ObjectPooler pooler)
+    private static void DemoPlayer()
     {
         var ship = SceneKit.Obj("Player");
         ship.tag = "Player";

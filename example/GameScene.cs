@@ -46,20 +46,19 @@ public static class GameScene
         var prefabs = SceneKit.Prefabs();
         Pooler(prefabs);
 
-        GameObject tapToStart;
-        GameObject gameOverButtons;
-        Canvas(prefabs, gameCamera, canvasCamera, out tapToStart, out gameOverButtons);
+        GameObject tapToStart = Canvas(prefabs, gameCamera, canvasCamera);
 
         Walls();
         CullTriggers();
         var slowStarfield = SceneKit.Add<ParticleSystem>(SceneKit.Obj("SlowStarfield"));
         var fastStarfield = SceneKit.Add<ParticleSystem>(SceneKit.Obj("FastStarfield"));
         WeaponBar();
-        Player();
 
         // Escape before the game starts; GameController switches this object off at the start.
+        // Made before the player, whose input takes Escape as a press too: back to Title wins.
         var escape = SceneKit.Obj("EscapeButton");
         SceneKit.Add<EscapeButton>(escape, "output", LoadLevel(escape, "Title"));
+        Player();
 
         // Sets InputManager.allowInput again (the Play button cleared it) and selects the game
         // over page's first button through the page manager.
@@ -122,7 +121,8 @@ public static class GameScene
 
     // ---------------------------------------------------------------- UI
 
-    private static void Canvas(GameObject prefabs, Camera gameCamera, Camera canvasCamera, out GameObject tapToStart, out GameObject gameOverButtons)
+    /// <summary>The canvas and everything on it; returns the press-to-start prompt.</summary>
+    private static GameObject Canvas(GameObject prefabs, Camera gameCamera, Camera canvasCamera)
     {
         var canvas = SceneKit.UI("Canvas");
         SceneKit.Add<Canvas>(canvas).worldCamera = canvasCamera;
@@ -137,7 +137,7 @@ public static class GameScene
         ScoreCounter(window);
         GameplayText(window);
 
-        tapToStart = SceneKit.UI("PressToStart", window, false);
+        var tapToStart = SceneKit.UI("PressToStart", window, false);
         SceneKit.Add<PressToStartButton>(tapToStart, "cAnimator", SceneKit.Add<Animator>(tapToStart));
         var prompt = SceneKit.Label(tapToStart, "PressToStartText");
         SceneKit.Add<ChangeTextByPlatform>(prompt.gameObject,
@@ -148,7 +148,7 @@ public static class GameScene
             "tokenOnMobile", "INPUT_TapToStart",
             "tokenOnWeb", "INPUT_ClickToStart");
 
-        gameOverButtons = GameOver(window, gameCamera, canvasCamera);
+        GameOver(window, gameCamera, canvasCamera);
 
         // Added last: its Awake moves the window under the TATE adjuster, which wakes what is
         // still asleep under it in hierarchy order; by then the window has woken in creation order.
@@ -157,6 +157,7 @@ public static class GameScene
             "root", canvas.transform,
             "portraitWindowRect", window.transform,
             "tateModePrefab", SceneKit.Add<TATEModeAdjuster>(tatePrefab));
+        return tapToStart;
     }
 
     private static void ScoreCounter(GameObject window)
@@ -188,9 +189,9 @@ public static class GameScene
 
     /// <summary>
     /// The game over screen: the ten high-score rows and the game over page (retry, title, share,
-    /// plus icon; the arcade's play-again icon). Returns the buttons object GameOver shows.
+    /// plus icon; the arcade's play-again icon).
     /// </summary>
-    private static GameObject GameOver(GameObject window, Camera gameCamera, Camera canvasCamera)
+    private static void GameOver(GameObject window, Camera gameCamera, Camera canvasCamera)
     {
         var gameOver = SceneKit.UI("GameOver", window);
         var checker = SceneKit.Add<CheckKeyPressForInvalid>(gameOver);
@@ -235,7 +236,7 @@ public static class GameScene
         KeepOn(share.gameObject, arcade: Keep.Destroy, specialEvent: Keep.Destroy);
         var plus = PlusIcon(pageObject);
         // The share button can't hide itself (its capture runs on it): its image, icon and label go.
-        var hidden = new[] { retry.gameObject, title.gameObject, IconAndLabel(share)[0], IconAndLabel(share)[1] };
+        var hidden = new[] { retry.gameObject, title.gameObject, ((Component)Get(share, "icon")).gameObject, ((Component)Get(share, "localizedLabel")).gameObject };
         var shareOutput = SceneKit.Output<ButtonOutput_Share>(share,
             "disableBeforeCapture", hidden,
             "enableBeforeCapture", new[] { watermark },
@@ -273,7 +274,6 @@ public static class GameScene
         ArcadeIcon(arcadeButtons);
         // Escape at the game over screen goes back to Title (the scene's escape object is off by then).
         SceneKit.Add<EscapeButton>(SceneKit.UI("GameOverEscape", pageObject), "output", resetToTitle);
-        return buttons;
     }
 
     private static Text HighScoreText(GameObject row, string name)
@@ -281,12 +281,6 @@ public static class GameScene
         var text = SceneKit.Label(row, name);
         SceneKit.Add<FlashComponent>(text.gameObject).enabled = false;
         return text;
-    }
-
-    /// <summary>A button's icon and label objects, as SceneKit.Button wired them.</summary>
-    private static GameObject[] IconAndLabel(ButtonObject button)
-    {
-        return new[] { ((Component)Get(button, "icon")).gameObject, ((Component)Get(button, "localizedLabel")).gameObject };
     }
 
     /// <summary>The plus icon (mobile store only): buys the bonus content; after a high score it rates.</summary>
@@ -510,13 +504,13 @@ public static class GameScene
             "topUpAmount", 5,
             "pools", new[]
             {
-                Pool(PoolObjectType.Enemy, EnemyPrefab(prefabs), 20),
+                Pool(PoolObjectType.Enemy, EnemyPrefab(prefabs), 30),
                 Pool(PoolObjectType.Bullet1, BulletPrefab(prefabs, PoolObjectType.Bullet1, 0.30f, new float[0]), 10),
                 Pool(PoolObjectType.Bullet2, BulletPrefab(prefabs, PoolObjectType.Bullet2, 0.35f, new float[0]), 10),
                 Pool(PoolObjectType.Bullet3, BulletPrefab(prefabs, PoolObjectType.Bullet3, 0.40f, new float[0]), 10),
                 Pool(PoolObjectType.Bullet4, BulletPrefab(prefabs, PoolObjectType.Bullet4, 0.40f, new[] { -0.25f, 0.25f }), 10),
                 Pool(PoolObjectType.Bullet5, BulletPrefab(prefabs, PoolObjectType.Bullet5, 0.40f, new[] { -0.4f, 0f, 0.4f }), 10),
-                Pool(PoolObjectType.EnemyDeath, EnemyDeathPrefab(prefabs), 10),
+                Pool(PoolObjectType.EnemyDeath, EnemyDeathPrefab(prefabs), 20),
                 Pool(PoolObjectType.EnemySuicide, EnemySuicidePrefab(prefabs), 5),
             });
     }
@@ -664,6 +658,9 @@ public static class GameScene
         var explosion = SceneKit.Obj("BossExplosion", prefabs);
         SceneKit.Add<SpriteRenderer>(explosion).sprite = SceneKit.Sprite("BossExplosion");
         SceneKit.Add<DestroyAfterTime>(explosion, "delay", 1f);
+        var bang = SceneKit.Add<AudioSource>(explosion);
+        bang.clip = SceneKit.Clip("BossExplosion");
+        SceneKit.Add<PlaySoundOnAwake>(explosion, "cAudioSource", bang);
 
         var boss = SpriteObject(prefabs, "Boss", Vector3.zero, ColouredSpriteType.Alien);
         var move = SceneKit.Add<MoveConstantly>(boss, "movement", new Vector3(0.04f, 0f, 0f));
@@ -680,7 +677,8 @@ public static class GameScene
                 "objectType", "BossEye",
                 "cBossEye", bossEye);
         }
-        return SceneKit.Add<Boss>(boss, "deathEffectPrefab", explosion.transform);
+        // Its enemies come out far enough below the eyes that one shot can't touch an eye and an enemy at once.
+        return SceneKit.Add<Boss>(boss, "enemySpawnOffset", new Vector3(0.5f, -1.5f, 0f), "deathEffectPrefab", explosion.transform);
     }
 
     private static GameObject SpriteObject(GameObject parent, string name, Vector3 localPosition, ColouredSpriteType colour)

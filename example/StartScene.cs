@@ -36,7 +36,7 @@ public static class StartScene
             "platformConfig_NintendoSwitch", SceneKit.Load<PlatformConfig>("PlatformConfig_NintendoSwitch"),
             "arcadeCreditsPrefab", ArcadeCreditsDisplay(prefabs),
             "gifCaptureCanvas", GifCaptureCanvas(prefabs),
-            "antiCheatPrefab", SceneKit.Add<AntiCheat>(SceneKit.Obj("AntiCheat", prefabs))));
+            "antiCheatPrefab", AntiCheat(prefabs)));
         SceneKit.Add<Preferences>(app);
         SceneKit.Add<LocalHighScores>(app);
         SceneKit.Add<Stats>(app);
@@ -94,6 +94,14 @@ public static class StartScene
             "freePlayOn", freePlayOn,
             "freePlayOff", freePlayOff,
             "consolationCreditText", consolation);
+    }
+
+    /// <summary>The tamper flag, kept for the whole run once App makes it.</summary>
+    private static AntiCheat AntiCheat(GameObject prefabs)
+    {
+        var antiCheat = SceneKit.Obj("AntiCheat", prefabs);
+        SceneKit.Add<DontDestroyOnLoad>(antiCheat);
+        return SceneKit.Add<AntiCheat>(antiCheat);
     }
 
     /// <summary>The overlay that GIF capture mode records through.</summary>

@@ -22,7 +22,7 @@ public class BootTests : Play
         Assert.Equal(2, Preferences.instance.GetVolumeSetting());
         Assert.Equal(1.2f, (float)ObscuredPrefs.GetFloat("LastSavedVersionNumber"));
         Assert.True(File.Exists(Path.Combine(dir, "PlayerPrefs.txt")));
-        Assert.NotNull(AntiCheat.instance);
+        Assert.True(AntiCheat.instance != null);
         Assert.Null(Object.FindObjectOfType<AdLogic>());
     }
 

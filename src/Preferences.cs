@@ -213,6 +213,7 @@ public class Preferences : MonoBehaviour {
         PlayerPrefs.SetInt("PrefAutoRotation", value);
 
         ApplyAutoRotationSetting ();
+        BorderArtworkManager.instance.SetAutoRotationSetting(settingAutoRotation);
     }
 
     public void SetTATESetting(int value)

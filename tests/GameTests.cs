@@ -75,16 +75,6 @@ public abstract class GameRun : Play
         Wait(2.4f);
     }
 
-    /// <summary>What the game logs while `run` runs.</summary>
-    protected static string Log(Action run)
-    {
-        var old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { run(); } finally { Console.SetOut(old); }
-        return log.ToString();
-    }
-
     /// <summary>The lines of a RandomDialogueLines asset as shown to this pilot.</summary>
     protected static string[] Lines(string name, string pilot)
     {
@@ -271,7 +261,7 @@ public class GameTests : GameRun
         Input("tap");
         GameController.instance.KilledEnemy(0);
         Assert.Equal(1, (int)AchievementTracker.instance.trackAliensKilled);
-        string log = Log(DieAndSeeScores);
+        string log = Output(DieAndSeeScores);
         Assert.Contains("leaderboard_best_score", log);
         Assert.Contains("achievement_xenocide, value = 1", log);
     }
@@ -349,12 +339,12 @@ public class GameTests : GameRun
         Title("platform=MobileStore");
         Open("Game");
         Input("tap");
-        Assert.Contains("[SNS] Attempting to post", Log(DieAndSeeScores));
+        Assert.Contains("[SNS] Attempting to post", Output(DieAndSeeScores));
 
         Open("Game");
         Input("tap");
         AntiCheat.instance.FiddlingWithSpeedHack();
-        Assert.DoesNotContain("[SNS] Attempting", Log(DieAndSeeScores));
+        Assert.DoesNotContain("[SNS] Attempting", Output(DieAndSeeScores));
         Assert.NotNull(Named("GameOverButtons"));
     }
 }

@@ -57,6 +57,17 @@ public abstract class Play : IDisposable
 
     protected static string Screen() { return Program.Screen(); }
 
+    /// <summary>What the program prints while the action runs.</summary>
+    protected static string Output(Action action)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
     /// <summary>Ends the program as a player would, then starts it again on the same files.</summary>
     protected void Restart(params string[] settings)
     {

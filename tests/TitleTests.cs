@@ -41,17 +41,6 @@ public abstract class MenuPlay : Play
     protected static bool Shown(string name) => Object.FindObjectsOfType<Transform>().Any(t => t.name == name);
 
     protected static Color Palette(int index) => Resources.Load<ColourPaletteConfig>("ColourPaletteConfig").colourList[index];
-
-    /// <summary>What the program prints while the action runs.</summary>
-    protected static string Output(Action action)
-    {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
-    }
 }
 
 public class TitleTests : MenuPlay

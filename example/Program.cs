@@ -80,8 +80,9 @@ public static class Program
         s.AppendLine("volume: " + AudioListener.volume.ToString(CultureInfo.InvariantCulture));
         foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && a.clip != null))
             s.AppendLine("music: " + a.clip.name);
-        if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject != null)
-            s.AppendLine("selected: " + EventSystem.current.currentSelectedGameObject.name);
+        GameObject selected = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
+        if (selected != null && selected.activeInHierarchy)
+            s.AppendLine("selected: " + selected.name);
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)))
             s.AppendLine("text " + t.gameObject.name + ": " + Visible(t.text));
         return s.ToString();

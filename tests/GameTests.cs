@@ -26,12 +26,6 @@ public abstract class GameRun : Play
         Assert.Equal("Game", Scene);
     }
 
-    /// <summary>An active object by name, or null.</summary>
-    protected static GameObject Named(string name)
-    {
-        return Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == name)?.gameObject;
-    }
-
     /// <summary>The text of a visible Text on the screen, or null.</summary>
     protected static string Shown(string name)
     {

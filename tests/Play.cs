@@ -57,6 +57,12 @@ public abstract class Play : IDisposable
 
     protected static string Screen() { return Program.Screen(); }
 
+    /// <summary>An active object by name, or null.</summary>
+    protected static GameObject Named(string name)
+    {
+        return UnityEngine.Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == name)?.gameObject;
+    }
+
     /// <summary>What the program prints while the action runs.</summary>
     protected static string Output(Action action)
     {

@@ -38,7 +38,7 @@ public abstract class MenuPlay : Play
     protected static string Tr(string term) => LocalizationManager.GetTranslation(term);
 
     /// <summary>Whether an object of that name is shown (active in the scene).</summary>
-    protected static bool Shown(string name) => Object.FindObjectsOfType<Transform>().Any(t => t.name == name);
+    protected static bool Shown(string name) => Named(name) != null;
 
     protected static Color Palette(int index) => Resources.Load<ColourPaletteConfig>("ColourPaletteConfig").colourList[index];
 }

@@ -292,6 +292,7 @@ public class GameTests : GameRun
         ToGame("gameMode=CoinGrab");
         Assert.Empty(Fire());
         Assert.Empty(Fire());
+        Assert.True(Heard("NoBullets"));
         GameController.instance.CollectedPowerup();
         Assert.Equal("1", Shown("ScoreText"));
 

@@ -73,7 +73,9 @@ public class TitleTests : MenuPlay
     public void ArrowsMoveTheHighlightWithItsHoverLineReturnChangesThePageAndEscapeQuits()
     {
         Home();
+        Assert.False(Heard("MenuMove"));
         Input("DownArrow");
+        Assert.True(Heard("MenuMove"));
         Wait(3f);
 
         Assert.Equal("Options", Selected);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.AudioSource (engine not available here): keeps clip, volume,
-// pitch and whether it is playing; makes no sound.
+// pitch, whether it is playing and the last one-shot sound it was given; makes no sound.
 namespace UnityEngine
 {
 	public sealed class AudioSource : Behaviour
@@ -9,6 +9,9 @@ namespace UnityEngine
 		public float pitch = 1f;
 
 		public bool isPlaying { get; private set; }
+
+		/// <summary>The last sound effect played through PlayOneShot, for a host or test to hear.</summary>
+		public AudioClip lastOneShot { get; private set; }
 
 		public void Play()
 		{
@@ -32,6 +35,7 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip oneShot)
 		{
+			lastOneShot = oneShot;
 		}
 	}
 }

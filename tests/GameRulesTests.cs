@@ -37,7 +37,7 @@ public class GameRulesTests : GameRun
 
         string below = Game(0);
         Assert.Equal(new[] { 990, 144, 91, 88, 88, 5, 4, 3, 2, 1 }, Table);
-        Assert.Empty(Object.FindObjectsOfType<FlashComponent>().Where(f => f.enabled && f.GetComponent<UnityEngine.UI.Text>() != null));
+        Assert.DoesNotContain(Object.FindObjectsOfType<FlashComponent>(), f => f.enabled && f.GetComponent<UnityEngine.UI.Text>() != null);
         Assert.Contains(Lines("GameOverBad", below), l => l.StartsWith(Shown("DialogueText")));
         Assert.Equal(1, ObscuredPrefs.GetInt("TblValue10", -1));
     }

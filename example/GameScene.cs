@@ -444,7 +444,7 @@ public static class GameScene
             "shakeCamera", true,
             "playSound", SceneKit.Clip("PlayerDeath"),
             "duckMusic", true,
-            "disableObjects", new[] { ship },
+            "disableObjects", new[] { ship, laser },
             "destructionBehaviour", "None",
             "objectType", "Player",
             "cPlayer", playerComponent);

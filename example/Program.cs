@@ -83,6 +83,9 @@ public static class Program
         GameObject selected = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
         if (selected != null && selected.activeInHierarchy)
             s.AppendLine("selected: " + selected.name);
+        var sprites = UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.enabled && r.sprite != null)
+            .GroupBy(r => r.gameObject.name).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key);
+        s.AppendLine("sprites: " + string.Join(", ", sprites));
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)))
             s.AppendLine("text " + t.gameObject.name + ": " + Visible(t.text));
         return s.ToString();

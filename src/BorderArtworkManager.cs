@@ -78,8 +78,7 @@ public class BorderArtworkManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Acts only on a real change of state. Leaving full mode does not re-enable the simple
-    /// artwork.
+    /// Acts only on a real change of state. Leaving full mode shows the simple artwork again.
     /// </summary>
     public void SetFullArtworkEnabled(bool newState)
     {
@@ -93,6 +92,7 @@ public class BorderArtworkManager : MonoBehaviour
         {
             currentStateIsFullLandscape = false;
             artworkFull.SetActive(false);
+            artworkSimple.SetActive(true);
         }
     }
 

@@ -26,6 +26,10 @@ public class Enemy : Poolable {
 
 	private void Update () {
 		if (selfDestruct && transform.position.y <= selfDestructPosY) {
+			// An enemy that gets past the living ship is a miss.
+			if (!GameController.instance.GetPlayerIsDead()) {
+				Stats.instance.statMisses++;
+			}
 			ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.EnemySuicide, transform.position);
 			ReturnToPool();
 		}

@@ -14,7 +14,7 @@ public class ShieldSpawner : MonoBehaviour
     [SerializeField]
     private Vector3 shieldDropperSpawnPos = new Vector3(-4.75f, 5f, 0f);
     [SerializeField]
-    private float shieldDropperSpawnXGifCapture = 15f;
+    private float shieldDropperSpawnXGifCapture = -15f;
 
     private float nextSpawnTime;
 

@@ -122,10 +122,17 @@ public class GameTests : GameRun
         Assert.False(target.gameObject.activeSelf);
         Assert.Equal("1", Shown("ScoreText"));
         Assert.Equal(1, (int)Stats.instance.statKills);
+        Vector3 past = new Vector3(-System.Math.Sign(Ship.transform.position.x) * 3f, -6.4f, 0f);
+        ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.Enemy, past);
+        Wait(0.1f);
+        Assert.Equal(1, (int)Stats.instance.statMisses);
 
         Crash();
         Assert.True(GameController.instance.GetPlayerIsDead());
         Assert.Null(Shown("ScoreText"));
+        ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.Enemy, past);
+        Wait(0.1f);
+        Assert.Equal(1, (int)Stats.instance.statMisses);
     }
 
     [Fact]
@@ -139,8 +146,11 @@ public class GameTests : GameRun
         string pilot = NameManager.instance.GetName();
         string prefs = Path.Combine(dir, "PlayerPrefs.txt");
         Assert.Contains("music: MusicGame", Screen());
+        for (int i = 0; i < 5; i++) GameController.instance.CollectedPowerup();
 
         Crash();
+        Assert.Null(Named("Laser"));
+        ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.Enemy, Ship.transform.position + new Vector3(0f, 4f, 0f));
         Assert.Contains("camera: background RGBA(0.600, 0.000, 0.000, 1.000)", Screen());
         Assert.DoesNotContain("music:", Screen());
         Wait(1.4f);
@@ -296,28 +306,26 @@ public class GameTests : GameRun
         GameController.instance.CollectedPowerup();
         Assert.Equal("1", Shown("ScoreText"));
 
-        // The jump just before the next powerup is due (2.5 to 3.5 s apart): in the 2 s jump the
-        // rain brings another one within 0.7 s of it.
+        // The jump just after a powerup fell, its next one furthest away: the 2.5 s jump still
+        // rains several.
         var seen = new HashSet<Powerup>();
         while (seen.Count == 0) { Wait(0.02f); seen.UnionWith(Object.FindObjectsOfType<Powerup>()); }
-        Wait(2.4f);
-        seen.UnionWith(Object.FindObjectsOfType<Powerup>());
         int sector = Sector;
         while (Sector == sector) GameController.instance.CollectedPowerup();
         int before = seen.Count;
-        for (int i = 0; i < 95; i++)
+        for (int i = 0; i < 120; i++)
         {
             Wait(0.02f);
             seen.UnionWith(Object.FindObjectsOfType<Powerup>());
         }
-        Assert.True(seen.Count - before >= 2, "powerups in the jump: " + (seen.Count - before));
+        Assert.True(seen.Count - before >= 3, "powerups in the jump: " + (seen.Count - before));
     }
 
     [Fact]
     public void GifCaptureModeDropsTheBordersAndBarRaisesTheShipSpawnsFastWithShieldsAndItsCanvas()
     {
         UnityEngine.Random.InitState(24);
-        ToGame("gifCaptureMode=true");
+        ToGame("gifCaptureMode=true", "godMode=true");
         Assert.Contains(Object.FindObjectsOfType<Canvas>(), c => c.name.StartsWith("GifCaptureCanvas"));
         Assert.Null(Object.FindObjectOfType<BorderArtworkManager>());
         Assert.Null(Named("WeaponBar"));
@@ -326,6 +334,14 @@ public class GameTests : GameRun
         Assert.True(GameController.instance.GetComponent<ShieldSpawner>().enabled);
         Wait(1.5f);
         Assert.True(Object.FindObjectsOfType<Enemy>().Length >= 3);
+        Enemy dropper = null;
+        for (int i = 0; i < 300 && dropper == null; i++)
+        {
+            Wait(0.1f);
+            dropper = Object.FindObjectsOfType<Enemy>().FirstOrDefault(e => e.name.StartsWith("ShieldDropper") && System.Math.Abs(e.transform.position.x) < 4.75f);
+        }
+        Assert.Equal(1, Sector);
+        Assert.NotNull(dropper);
     }
 
     [Fact]

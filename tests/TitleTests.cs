@@ -136,11 +136,12 @@ public class TitleTests : MenuPlay
         SceneKit.Set(englishButton, "newLanguage", "Klingon");
         Input("UpArrow");
         Wait(3f);
-        string japanese = Screen();
+        string Texts() => string.Join("\n", Screen().Split('\n').Where(l => l.StartsWith("text ")));
+        string japanese = Texts();
         string log = Output(() => Input("Return"));
         Assert.Contains("Error: Language not supported: Klingon", log);
         Assert.Equal("Japanese", LocalizationManager.CurrentLanguage);
-        Assert.Equal(japanese, Screen());
+        Assert.Equal(japanese, Texts());
     }
 
     [Fact]
@@ -284,6 +285,7 @@ public class TitleTests : MenuPlay
         Assert.True(Shown("ArtworkFull"));
         Input("orientation Portrait");
         Assert.False(Shown("ArtworkFull"));
+        Assert.True(Shown("ArtworkSimple"));
         Input("orientation LandscapeLeft");
         Assert.True(Shown("ArtworkFull"));
         Click("Options");

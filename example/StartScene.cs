@@ -1,4 +1,5 @@
 using System;
+using CodeStage.AntiCheat.ObscuredTypes;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
@@ -96,12 +97,15 @@ public static class StartScene
             "consolationCreditText", consolation);
     }
 
-    /// <summary>The tamper flag, kept for the whole run once App makes it.</summary>
+    /// <summary>The tamper flag and its detector, kept for the whole run once App makes them.</summary>
     private static AntiCheat AntiCheat(GameObject prefabs)
     {
         var antiCheat = SceneKit.Obj("AntiCheat", prefabs);
         SceneKit.Add<DontDestroyOnLoad>(antiCheat);
-        return SceneKit.Add<AntiCheat>(antiCheat);
+        var component = SceneKit.Add<AntiCheat>(antiCheat);
+        // The plug-in's detector, wired in the inspector: a saved value altered outside the game.
+        SceneKit.Add<SavedValueAlterationDetector>(antiCheat).detectionEvent.AddListener(component.FiddlingWithObscuredCheating);
+        return component;
     }
 
     /// <summary>The overlay that GIF capture mode records through.</summary>

@@ -345,17 +345,20 @@ public class GameTests : GameRun
     }
 
     [Fact]
-    public void OnceTamperingIsFlaggedGameOverPostsNothing()
+    public void ASavedValueAlteredByHandIsDetectedAndThatRunsGameOverPostsNothing()
     {
+        string Game() { Open("Game"); Input("tap"); return Output(DieAndSeeScores); }
         Title("platform=MobileStore");
-        Open("Game");
-        Input("tap");
-        Assert.Contains("[SNS] Attempting to post", Output(DieAndSeeScores));
+        Assert.Contains("[SNS] Attempting to post", Game());
+        Restart("platform=MobileStore");
+        Assert.Contains("[SNS] Attempting to post", Game());
 
-        Open("Game");
-        Input("tap");
-        AntiCheat.instance.FiddlingWithSpeedHack();
-        Assert.DoesNotContain("[SNS] Attempting", Output(DieAndSeeScores));
+        PlayerPrefs.Save();
+        Engine.Reset();
+        string prefs = Path.Combine(dir, "PlayerPrefs.txt");
+        File.WriteAllText(prefs, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(prefs), "(\tStatKills\t)[^:]*", "${1}cQ=="));
+        Assert.Contains("[SNS] Detected fiddling!! (Obscured Cheating)", Output(() => Restart("platform=MobileStore")));
+        Assert.DoesNotContain("[SNS] Attempting", Game());
         Assert.NotNull(Named("GameOverButtons"));
     }
 }

@@ -82,6 +82,7 @@ namespace UnityEngine
 			Input.Reset();
 			Resources.ClearCache();
 			PlayerPrefs.Forget();
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.alterationReported = false;
 			EventSystem.current = null;
 			Screen.Reset();
 			AudioListener.volume = 1f;

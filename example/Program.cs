@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -35,7 +36,7 @@ public static class Program
         PlayerPrefs.Save();
     }
 
-    /// <summary>One input line: a key name, tap, orientation NAME, wait S or screen.</summary>
+    /// <summary>One input line: a key name, tap, orientation NAME, wait S, screen or lines ASSET TOOL [BOOL].</summary>
     public static void Run(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -57,6 +58,9 @@ public static class Program
             case "screen":
                 Console.Write(Screen());
                 break;
+            case "lines":
+                Lines(words);
+                break;
             default:
                 if (!Enum.TryParse(words[0], out KeyCode key))
                 {
@@ -68,6 +72,25 @@ public static class Program
                 Engine.Step();
                 break;
         }
+    }
+
+    /// <summary>
+    /// The editor's part for a RandomDialogueLines asset: runs one of its tools on it (in memory, as
+    /// an unsaved asset) and prints each line's localisation token, localise flag and text.
+    /// </summary>
+    private static void Lines(string[] words)
+    {
+        var asset = words.Length > 2 && words[1].StartsWith("RandomDialogueLines_") ? Resources.Load<RandomDialogueLines>(words[1]) : null;
+        var tool = asset == null ? null : typeof(RandomDialogueLines).GetMethod(words[2], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+        bool flag = false;
+        if (tool == null || (tool.GetParameters().Length == 1 && !(words.Length > 3 && bool.TryParse(words[3], out flag))))
+        {
+            Console.WriteLine("Unknown dialogue lines asset or tool: " + string.Join(" ", words.Skip(1)));
+            return;
+        }
+        tool.Invoke(asset, tool.GetParameters().Length == 1 ? new object[] { flag } : null);
+        foreach (DialogueLine line in asset.dialogueLines)
+            Console.WriteLine(line.localisedToken + " | " + line.localise + " | " + line.dialogueText);
     }
 
     /// <summary>What a person would see and hear now.</summary>

@@ -29,20 +29,19 @@ public class DialogueTests : Play
     }
 
     [Fact]
-    public void TheLineToolsTokeniseQuoteNumberAndFlagEveryLine()
+    public void TheLineToolsTokeniseQuoteNumberAndFlagEveryLineOfAnAsset()
     {
-        var lines = new RandomDialogueLines();
-        lines.dialogueLines = new[] { new DialogueLine("HI #NAME#, SECTOR #s", Emotion.Sad), new DialogueLine("GO", Emotion.Angry) };
-        lines.tokenBase = "DL_TEST_";
+        var lines = Resources.Load<RandomDialogueLines>("RandomDialogueLines_Greetings").dialogueLines;
+        lines[0].dialogueText = "HI #NAME#, SECTOR #s";
+        lines[1].localisedToken = "";
 
-        lines.ReplaceNameTokenWithHashes();
-        lines.ConvertToLowerCase();
-        lines.SetLocalisationTokens();
-        lines.SetAllLocaliseBool(false);
+        Input("lines RandomDialogueLines_Greetings ReplaceNameTokenWithHashes");
+        Input("lines RandomDialogueLines_Greetings ConvertToLowerCase");
+        Input("lines RandomDialogueLines_Greetings SetLocalisationTokens");
+        string shown = Output(() => Input("lines RandomDialogueLines_Greetings SetAllLocaliseBool false"));
 
-        Assert.Equal("\"Hi ######, sector $$$.\"", lines.dialogueLines[0].dialogueText);
-        Assert.Equal("\"Go.\"", lines.dialogueLines[1].dialogueText);
-        Assert.Equal(new[] { "DL_TEST_0", "DL_TEST_1" }, System.Array.ConvertAll(lines.dialogueLines, l => l.localisedToken));
-        Assert.All(lines.dialogueLines, l => Assert.False(l.localise));
+        Assert.StartsWith("DL_GREETING_0 | False | \"Hi ######, sector $$$.\"\nDL_GREETING_1 | False | \"", shown);
+        Assert.Equal(lines.Length, shown.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Length);
+        Assert.StartsWith("Unknown", Output(() => Input("lines RandomDialogueLines_Greetings Explode")));
     }
 }

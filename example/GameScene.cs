@@ -41,7 +41,8 @@ public static class GameScene
             "standaloneInputModule", SceneKit.Add<StandaloneInputModule>(eventSystemObject));
 
         SceneKit.Add<GameSpeed>(SceneKit.Obj("GameSpeed"));
-        Jukebox();
+        // The main track fades in when the first sector starts.
+        SceneKit.Jukebox("music", SceneKit.Clip("MusicGame"), "bossMusic", SceneKit.Clip("MusicBoss"));
 
         var prefabs = SceneKit.Prefabs();
         Pooler(prefabs);
@@ -99,24 +100,6 @@ public static class GameScene
     private static RandomDialogueLines Lines(string name)
     {
         return SceneKit.Load<RandomDialogueLines>("RandomDialogueLines_" + name);
-    }
-
-    private static void Jukebox()
-    {
-        var jukebox = SceneKit.Obj("Jukebox");
-        SceneKit.Add<Jukebox>(jukebox,
-            "music", SceneKit.Clip("MusicGame"),
-            "bossMusic", SceneKit.Clip("MusicBoss"),
-            "cMusicPlayerMain", MusicPlayer(jukebox, "MainMusic"),
-            "cMusicPlayerBoss", MusicPlayer(jukebox, "BossMusic"),
-            // The main track fades in when the first sector starts.
-            "playOnStart", false);
-    }
-
-    private static MusicPlayer MusicPlayer(GameObject parent, string name)
-    {
-        var go = SceneKit.Obj(name, parent);
-        return SceneKit.Add<MusicPlayer>(go, "cAudioSource", SceneKit.Add<AudioSource>(go));
     }
 
     // ---------------------------------------------------------------- UI
@@ -227,16 +210,16 @@ public static class GameScene
 
         var retry = SceneKit.Button(pageObject, "RetryButton", "BUTTON_LABEL_Retry", "DL_Retry");
         LoadLevel(retry.gameObject, "Game");
-        KeepOn(retry.gameObject, arcade: Keep.Destroy);
+        SceneKit.Platforms(retry.gameObject, SceneKit.Continue, "Arcade", SceneKit.Destroy);
         var title = SceneKit.Button(pageObject, "TitleButton", "BUTTON_LABEL_Title", "DL_Title");
         LoadLevel(title.gameObject, "Title");
-        KeepOn(title.gameObject, arcade: Keep.Destroy);
+        SceneKit.Platforms(title.gameObject, SceneKit.Continue, "Arcade", SceneKit.Destroy);
 
         var share = SceneKit.Button(pageObject, "ShareButton", "BUTTON_LABEL_Share", "DL_Share");
-        KeepOn(share.gameObject, arcade: Keep.Destroy, specialEvent: Keep.Destroy);
+        SceneKit.Platforms(share.gameObject, SceneKit.Continue, "Arcade", SceneKit.Destroy, "SpecialEvent", SceneKit.Destroy);
         var plus = PlusIcon(pageObject);
         // The share button can't hide itself (its capture runs on it): its image, icon and label go.
-        var hidden = new[] { retry.gameObject, title.gameObject, ((Component)Get(share, "icon")).gameObject, ((Component)Get(share, "localizedLabel")).gameObject };
+        var hidden = new[] { retry.gameObject, title.gameObject, ((Component)SceneKit.Get(share, "icon")).gameObject, ((Component)SceneKit.Get(share, "localizedLabel")).gameObject };
         var shareOutput = SceneKit.Output<ButtonOutput_Share>(share,
             "disableBeforeCapture", hidden,
             "enableBeforeCapture", new[] { watermark },
@@ -254,7 +237,7 @@ public static class GameScene
         SceneKit.ApplyOverrides(shareOutput);
 
         var arcadeButtons = SceneKit.UI("ArcadeButtons", pageObject);
-        KeepOn(arcadeButtons, others: Keep.Destroy, arcade: Keep.Keep);
+        SceneKit.Platforms(arcadeButtons, SceneKit.Destroy, "Arcade", SceneKit.Keep);
 
         SceneKit.Add<MenuPage>(pageObject, "headerToken", "HEADER_GameOver", "initialSelection", retry);
         SceneKit.Add<MenuPageManager>(SceneKit.Obj("MenuPageManager"), "initialPage", pageObject.GetComponent<MenuPage>());
@@ -287,7 +270,7 @@ public static class GameScene
     private static GameObject PlusIcon(GameObject page)
     {
         var plus = SceneKit.Button(page, "PlusIcon", null, "DL_Plus");
-        KeepOn(plus.gameObject, others: Keep.Destroy, mobileStore: Keep.Continue, specialEvent: Keep.Destroy);
+        SceneKit.Platforms(plus.gameObject, SceneKit.Destroy, "MobileStore", SceneKit.Continue, "SpecialEvent", SceneKit.Destroy);
         SceneKit.Output<ButtonOutput_InAppPurchase>(plus, "productID", Purchaser.kProductIDNonConsumable);
         var rate = SceneKit.UI("RateOutput", plus.gameObject);
         var flash = SceneKit.Add<FlashComponent>(plus.gameObject);
@@ -329,27 +312,6 @@ public static class GameScene
     {
         return SceneKit.Add<ButtonOutput_LoadLevel>(go,
             "levelToLoad", level, "savePlayerPrefs", true, "cleanupBannerAd", true, "fadeOutMusic", true);
-    }
-
-    private enum Keep { Continue, Keep, Destroy }
-
-    /// <summary>
-    /// DestroyByPlatform: what each platform does with the object (arcade and mobile store as
-    /// given, else as the others), then what a special event does.
-    /// </summary>
-    private static void KeepOn(GameObject go, Keep others = Keep.Continue, Keep? arcade = null,
-        Keep? mobileStore = null, Keep specialEvent = Keep.Continue)
-    {
-        string Action(Keep k) => k == Keep.Keep ? "forceKeep" : k == Keep.Destroy ? "forceDestroy" : "keepAndContinueChecking";
-        SceneKit.Add<DestroyByPlatform>(go,
-            "actionIfStandalone", Action(others),
-            "actionIfMobileStandalone", Action(others),
-            "actionIfMobileStore", Action(mobileStore ?? others),
-            "actionIfSteam", Action(others),
-            "actionIfWebPlayer", Action(others),
-            "actionIfArcade", Action(arcade ?? others),
-            "actionIfNintendoSwitch", Action(others),
-            "actionIfSpecialEvent", Action(specialEvent));
     }
 
     // ---------------------------------------------------------------- world
@@ -544,22 +506,11 @@ public static class GameScene
         return death;
     }
 
-    /// <summary>A private serialized field's value, as the inspector shows it.</summary>
-    private static object Get(object target, string name)
-    {
-        for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-            if (f != null) return f.GetValue(target);
-        }
-        throw new System.ArgumentException(target.GetType().Name + " has no field " + name);
-    }
-
     /// <summary>
     /// A pooled shot flying up. With child offsets it is a spread: the children carry the
     /// colliders and report to it, and it goes back to the pool when all have.
     /// </summary>
-    private static Poolable BulletPrefab(GameObject prefabs, PoolObjectType type, float speed, float[] childOffsets)
+    internal static Poolable BulletPrefab(GameObject prefabs, PoolObjectType type, float speed, float[] childOffsets)
     {
         var bullet = SceneKit.Obj(type.ToString(), prefabs);
         SceneKit.Add<MoveConstantly>(bullet, "movement", new Vector3(0f, speed, 0f));

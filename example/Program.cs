@@ -103,6 +103,8 @@ public static class Program
         s.AppendLine("volume: " + AudioListener.volume.ToString(CultureInfo.InvariantCulture));
         foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && a.clip != null))
             s.AppendLine("music: " + a.clip.name);
+        foreach (AudioClip clip in AudioSource.TakeOneShots())
+            s.AppendLine("sound: " + clip.name);
         GameObject selected = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
         if (selected != null && selected.activeInHierarchy)
             s.AppendLine("selected: " + selected.name);

@@ -1,4 +1,3 @@
-using System.Reflection;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -78,7 +77,8 @@ public static class TitleScene
         var inputModule = SceneKit.Add<StandaloneInputModule>(eventSystemObject);
         SceneKit.Add<ChangeInputAxes>(eventSystemObject, "standaloneInputModule", inputModule, "eventSystem", eventSystem);
 
-        Jukebox();
+        // TitleScreen starts the music once the title is shown.
+        SceneKit.Jukebox("preventPlayIfAttractModeMuted", true, "music", SceneKit.Clip("TitleMusic"));
 
         // Escape quits from the title (the quit key of the options page).
         var escape = SceneKit.Obj("EscapeButton");
@@ -137,7 +137,7 @@ public static class TitleScene
             "URL_Default", "https://example.com/game",
             "URL_Steam", "https://example.com/game/steam",
             "URL_MobileStore", "https://example.com/game/mobile");
-        Platforms(link.gameObject, destroyOn: new[] { "Arcade", "NintendoSwitch" }, destroyOnSpecialEvent: true);
+        SceneKit.Platforms(link.gameObject, SceneKit.Continue, "Arcade", SceneKit.Destroy, "NintendoSwitch", SceneKit.Destroy, "SpecialEvent", SceneKit.Destroy);
 
         var plus = SceneKit.Button(page, "Plus", "BUTTON_LABEL_Plus", "DL_Plus");
         ChangePage(plus, pages.Plus);
@@ -148,11 +148,11 @@ public static class TitleScene
             "cButton", plus,
             "dialogueConfigWhenLocked", SceneKit.Load<DialogueLineConfig>("DL_PlusLocked"),
             "dialogueConfigWhenUnlocked", SceneKit.Load<DialogueLineConfig>("DL_PlusUnlocked"));
-        Platforms(plus.gameObject, keepOnlyOn: "MobileStore");
+        SceneKit.Platforms(plus.gameObject, SceneKit.Destroy, "MobileStore", SceneKit.Continue);
 
         var quit = SceneKit.Button(page, "Quit", "BUTTON_LABEL_Quit", "DL_Quit");
         SceneKit.Output<ButtonOutput_QuitApp>(quit);
-        Platforms(quit.gameObject, destroyOn: new[] { "WebPlayer" });
+        SceneKit.Platforms(quit.gameObject, SceneKit.Continue, "WebPlayer", SceneKit.Destroy);
 
         SceneKit.Set(pages.Home, "initialSelection", play);
         return play;
@@ -165,11 +165,11 @@ public static class TitleScene
         var volume = Setting(page, "Volume", "DL_Volume", "Volume", 3);
         Setting(page, "Music", "DL_Music", "Jukebox", 2);
         var fullscreen = Setting(page, "Fullscreen", "DL_Fullscreen", "FullScreen", 2);
-        Platforms(fullscreen.gameObject, destroyOn: new[] { "MobileStandalone", "MobileStore", "Arcade", "NintendoSwitch" });
+        SceneKit.Platforms(fullscreen.gameObject, SceneKit.Continue, "MobileStandalone", SceneKit.Destroy, "MobileStore", SceneKit.Destroy, "Arcade", SceneKit.Destroy, "NintendoSwitch", SceneKit.Destroy);
         var autoRotation = Setting(page, "AutoRotation", "DL_AutoRotation", "AutoRotation", 2);
-        Platforms(autoRotation.gameObject, keepOnlyOn: "MobileStandalone", alsoKeepOn: "MobileStore");
+        SceneKit.Platforms(autoRotation.gameObject, SceneKit.Destroy, "MobileStandalone", SceneKit.Continue, "MobileStore", SceneKit.Continue);
         var tate = Setting(page, "TATE", "DL_TATE", "TATE", 2);
-        Platforms(tate.gameObject, destroyOn: new[] { "MobileStandalone", "MobileStore" });
+        SceneKit.Platforms(tate.gameObject, SceneKit.Continue, "MobileStandalone", SceneKit.Destroy, "MobileStore", SceneKit.Destroy);
 
         foreach (string language in new[] { "English", "Japanese" })
         {
@@ -183,7 +183,7 @@ public static class TitleScene
         var labelFlash = SceneKit.Add<FlashComponent>(quitKeyLabel.gameObject, "flashDuration", 1f);
         labelFlash.enabled = false;
         SceneKit.Output<ButtonOutput_MapKey>(quitKey, "label", quitKeyLabel, "labelFlash", labelFlash);
-        Platforms(quitKey.gameObject, destroyOn: new[] { "MobileStandalone", "MobileStore", "Arcade", "NintendoSwitch" });
+        SceneKit.Platforms(quitKey.gameObject, SceneKit.Continue, "MobileStandalone", SceneKit.Destroy, "MobileStore", SceneKit.Destroy, "Arcade", SceneKit.Destroy, "NintendoSwitch", SceneKit.Destroy);
 
         var resetColours = SceneKit.Button(page, "ResetColours", "BUTTON_LABEL_ResetColours", "DL_ResetColours");
         SceneKit.Output<ButtonOutput_DeleteData>(resetColours, "deleteMethod", "ResetColoursOnly");
@@ -372,39 +372,12 @@ public static class TitleScene
         return version.gameObject;
     }
 
-    private static void Jukebox()
-    {
-        var jukebox = SceneKit.Obj("Jukebox");
-        var music = SceneKit.Clip("TitleMusic");
-        SceneKit.Add<Jukebox>(jukebox,
-            "preventPlayIfAttractModeMuted", true,
-            "music", music,
-            "cMusicPlayerMain", MusicPlayer(jukebox, "MusicPlayerMain", music),
-            "cMusicPlayerBoss", MusicPlayer(jukebox, "MusicPlayerBoss", null),
-            // TitleScreen starts the music once the title is shown.
-            "playOnStart", false);
-    }
-
-    private static MusicPlayer MusicPlayer(GameObject jukebox, string name, AudioClip clip)
-    {
-        var player = SceneKit.Obj(name, jukebox);
-        var source = SceneKit.Add<AudioSource>(player);
-        source.clip = clip;
-        return SceneKit.Add<MusicPlayer>(player, "cAudioSource", source);
-    }
-
     // ---------------------------------------------------------------- demo ship
 
     /// <summary>The pool of the only bullets the demo ship fires (it never powers up).</summary>
     private static void Pooler(GameObject prefabs)
     {
-        var bullet = SceneKit.Obj("Bullet1", prefabs);
-        bullet.tag = "Bullet";
-        SceneKit.Add<SpriteRenderer>(bullet).sprite = SceneKit.Sprite("Bullet1");
-        SceneKit.Add<SetSpriteColourByIndex>(bullet, "spriteType", "Effect");
-        SceneKit.Add<Collider>(bullet, "size", new Vector3(0.25f, 0.5f, 1f));
-        SceneKit.Add<MoveConstantly>(bullet, "movement", new Vector3(0f, 0.3f, 0f));
-        var bulletPrefab = SceneKit.Add<PlayerBullet>(bullet, "poolObjectType", "Bullet1");
+        var bulletPrefab = GameScene.BulletPrefab(prefabs, PoolObjectType.Bullet1, 0.3f, new float[0]);
 
         SceneKit.Add<ObjectPooler>(SceneKit.Obj("ObjectPooler"),
             "topUpAmount", 5,
@@ -465,31 +438,11 @@ public static class TitleScene
 
     private static Image Icon(ButtonObject button)
     {
-        return (Image)typeof(ButtonObject).GetField("icon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(button);
+        return (Image)SceneKit.Get(button, "icon");
     }
 
     private static Text Label(ButtonObject button)
     {
-        var localize = (Localize)typeof(ButtonObject).GetField("localizedLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(button);
-        return localize.GetComponent<Text>();
-    }
-
-    private static readonly string[] AllPlatforms = { "Standalone", "MobileStandalone", "MobileStore", "Steam", "WebPlayer", "Arcade", "NintendoSwitch" };
-
-    /// <summary>DestroyByPlatform: removed on the listed platforms (or kept only on one or two).</summary>
-    private static void Platforms(GameObject go, string[] destroyOn = null, string keepOnlyOn = null, string alsoKeepOn = null, bool destroyOnSpecialEvent = false)
-    {
-        var fields = new System.Collections.Generic.List<object>();
-        foreach (string platform in AllPlatforms)
-        {
-            string action = "keepAndContinueChecking";
-            if (destroyOn != null && System.Array.IndexOf(destroyOn, platform) >= 0) action = "forceDestroy";
-            if (keepOnlyOn != null) action = platform == keepOnlyOn || platform == alsoKeepOn ? "keepAndContinueChecking" : "forceDestroy";
-            fields.Add("actionIf" + platform);
-            fields.Add(action);
-        }
-        fields.Add("actionIfSpecialEvent");
-        fields.Add(destroyOnSpecialEvent ? "forceDestroy" : "keepAndContinueChecking");
-        SceneKit.Add<DestroyByPlatform>(go, fields.ToArray());
+        return ((Localize)SceneKit.Get(button, "localizedLabel")).GetComponent<Text>();
     }
 }

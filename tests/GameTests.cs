@@ -302,7 +302,7 @@ public class GameTests : GameRun
         ToGame("gameMode=CoinGrab");
         Assert.Empty(Fire());
         Assert.Empty(Fire());
-        Assert.True(Heard("NoBullets"));
+        Assert.Contains("sound: NoBullets\n", Screen());
         GameController.instance.CollectedPowerup();
         Assert.Equal("1", Shown("ScoreText"));
 

@@ -81,7 +81,7 @@ public class MenuRulesTests : MenuPlay
     }
 
     [Fact]
-    public void TateTurnsTheViewBothWaysAndSwapsTheMenuAxesOnlyWhereThePlatformSaysSo()
+    public void TateTurnsTheViewBothWaysAndKeepsTheMenuAxesWhereThePlatformDoesNotSwapThem()
     {
         Home();
         var window = Object.FindObjectsOfType<RectTransform>().Single(t => t.name == "PortraitWindow");
@@ -98,55 +98,6 @@ public class MenuRulesTests : MenuPlay
         Assert.Equal(7.5f, Camera.main.orthographicSize);
         Assert.True(Shown("ArtworkFull"));
         Assert.Equal(0, PlayerPrefs.GetInt("PrefTATE"));
-
-        Restart("platform=NintendoSwitch");
-        Wait(0.6f);
-        Input("DownArrow");
-        Input("JoystickButton7");
-        Input("DownArrow");
-        Assert.Equal("Play", Selected);
-        Input("UpArrow");
-        Assert.Equal("Options", Selected);
-        Input("JoystickButton7");
-        Input("DownArrow");
-        Assert.Equal("Colours", Selected);
-    }
-
-    [Fact]
-    public void EachPlatformKeepsItsOwnButtonsAndPrompt()
-    {
-        Home("platform=WebPlayer");
-        Assert.True(Shown("Link"));
-        Assert.False(Shown("Quit") || Shown("Plus"));
-        Click("Play");
-        Wait(3f);
-        Assert.Contains("text PressToStartText: " + Tr("INPUT_ClickToStart"), Screen());
-
-        Restart("platform=MobileStore");
-        Wait(0.6f);
-        Assert.True(Shown("Plus") && Shown("Quit") && Shown("Link"));
-        Click("Options");
-        Assert.True(Shown("AutoRotation"));
-        Assert.False(Shown("Fullscreen") || Shown("TATE") || Shown("QuitKey"));
-        Click("Back");
-        Click("Play");
-        Wait(3f);
-        Assert.Contains("text PressToStartText: " + Tr("INPUT_TapToStart"), Screen());
-
-        Restart("platform=NintendoSwitch");
-        Wait(0.6f);
-        Assert.False(Shown("Link"));
-        Click("Options");
-        Assert.True(Shown("TATE"));
-        Assert.False(Shown("Fullscreen") || Shown("QuitKey") || Shown("AutoRotation"));
-
-        Restart("platform=Steam", "specialEventBuild=true");
-        Wait(0.6f);
-        Assert.False(Shown("Link"));
-        Assert.True(Shown("Quit"));
-        Click("Play");
-        Wait(3f);
-        Assert.Contains("text PressToStartText: " + Tr("INPUT_SpecialEvent"), Screen());
     }
 
     [Fact]
@@ -159,16 +110,5 @@ public class MenuRulesTests : MenuPlay
         App.SetOwnsBonusContent(true);
         Click("Colours");
         Assert.Contains("text Header: " + Tr("HEADER_Colours"), Screen());
-    }
-
-    [Fact]
-    public void TurningAutoRotationOffStopsTheBorderFollowingTheDeviceAtOnce()
-    {
-        Home("platform=MobileStandalone");
-        Input("orientation LandscapeLeft");
-        Click("Options");
-        Click("AutoRotation");
-        Input("orientation Portrait");
-        Assert.True(Shown("ArtworkFull"));
     }
 }

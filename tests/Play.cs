@@ -63,12 +63,6 @@ public abstract class Play : IDisposable
         return UnityEngine.Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == name)?.gameObject;
     }
 
-    /// <summary>Whether the named sound effect is the last one that some audio source played.</summary>
-    protected static bool Heard(string clip)
-    {
-        return UnityEngine.Object.FindObjectsOfType<AudioSource>().Any(a => a.lastOneShot != null && a.lastOneShot.name == clip);
-    }
-
     /// <summary>What the program prints while the action runs.</summary>
     protected static string Output(Action action)
     {

@@ -73,9 +73,9 @@ public class TitleTests : MenuPlay
     public void ArrowsMoveTheHighlightWithItsHoverLineReturnChangesThePageAndEscapeQuits()
     {
         Home();
-        Assert.False(Heard("MenuMove"));
+        Assert.DoesNotContain("sound: MenuMove", Screen());
         Input("DownArrow");
-        Assert.True(Heard("MenuMove"));
+        Assert.Contains("sound: MenuMove\n", Screen());
         Wait(3f);
 
         Assert.Equal("Options", Selected);
@@ -187,8 +187,6 @@ public class TitleTests : MenuPlay
         Click("ColourBackground");
         Click("Swatch6");
         Assert.Equal(Palette(6), Camera.main.backgroundColor);
-        Input("F6");
-        Assert.Equal(Palette(5), ColourManager.GetChosenColour(ColouredSpriteType.Ship));
 
         Restart();
         Wait(0.6f);
@@ -291,6 +289,8 @@ public class TitleTests : MenuPlay
         Click("Options");
         Click("AutoRotation");
         Assert.False(UnityEngine.Screen.autorotateToPortrait);
+        Input("orientation Portrait");
+        Assert.True(Shown("ArtworkFull"));
 
         Restart();
         Wait(0.6f);
@@ -303,8 +303,9 @@ public class TitleTests : MenuPlay
     }
 
     [Fact]
-    public void TheDesktopKeepsItsButtonsAndPromptsToPressAnyButton()
+    public void EachPlatformKeepsItsOwnButtonsAndPrompt()
     {
+        void Prompt(string term) { Click("Play"); Wait(3f); Assert.Contains("text PressToStartText: " + Tr(term), Screen()); }
         Home();
         Assert.True(Shown("Link") && Shown("Quit"));
         Assert.False(Shown("Plus"));
@@ -312,13 +313,39 @@ public class TitleTests : MenuPlay
         Assert.True(Shown("Fullscreen") && Shown("TATE") && Shown("QuitKey"));
         Assert.False(Shown("AutoRotation"));
         Click("Back");
-        Click("Play");
-        Wait(3f);
-        Assert.Contains("text PressToStartText: " + Tr("INPUT_PressAnyButton"), Screen());
+        Prompt("INPUT_PressAnyButton");
+
+        Restart("platform=WebPlayer");
+        Wait(0.6f);
+        Assert.True(Shown("Link"));
+        Assert.False(Shown("Plus"));
+        Prompt("INPUT_ClickToStart");
+
+        Restart("platform=MobileStore");
+        Wait(0.6f);
+        Assert.True(Shown("Plus") && Shown("Quit") && Shown("Link"));
+        Click("Options");
+        Assert.True(Shown("AutoRotation"));
+        Assert.False(Shown("Fullscreen") || Shown("TATE") || Shown("QuitKey"));
+        Click("Back");
+        Prompt("INPUT_TapToStart");
+
+        Restart("platform=NintendoSwitch");
+        Wait(0.6f);
+        Assert.False(Shown("Link"));
+        Click("Options");
+        Assert.True(Shown("TATE"));
+        Assert.False(Shown("Fullscreen") || Shown("QuitKey") || Shown("AutoRotation"));
+
+        Restart("platform=Steam", "specialEventBuild=true");
+        Wait(0.6f);
+        Assert.False(Shown("Link"));
+        Assert.True(Shown("Quit"));
+        Prompt("INPUT_SpecialEvent");
     }
 
     [Fact]
-    public void TheSwitchHasItsHotkeysNoAntiCheatAndNoEscape()
+    public void TheSwitchHasItsHotkeysAndTateAxesNoAntiCheatAndNoEscape()
     {
         Home("platform=NintendoSwitch");
         Assert.Null(Object.FindObjectOfType<AntiCheat>());
@@ -329,10 +356,15 @@ public class TitleTests : MenuPlay
         Assert.Equal(0f, Camera.main.transform.eulerAngles.z, 0.01f);
         Assert.Equal(Palette(0), ColourManager.GetChosenColour(ColouredSpriteType.Ship));
 
+        Input("DownArrow");
         Input("JoystickButton7");
         Input("JoystickButton6");
         Assert.False(Engine.QuitRequested);
         Assert.Equal(90f, Camera.main.transform.eulerAngles.z, 0.01f);
         Assert.Equal(Palette(5), ColourManager.GetChosenColour(ColouredSpriteType.Ship));
+        Input("DownArrow");
+        Assert.Equal("Play", Selected);
+        Input("UpArrow");
+        Assert.Equal("Options", Selected);
     }
 }

@@ -1,18 +1,15 @@
-// Stand-in for Unity's UnityEngine.Animation (engine not available here): remembers the clip played.
+// Stand-in for Unity's UnityEngine.Animation (engine not available here): takes the calls the code
+// makes; animates nothing.
 namespace UnityEngine
 {
 	public sealed class Animation : Behaviour
 	{
-		internal string played;
-
 		public void Play()
 		{
-			played = "";
 		}
 
 		public void Play(string clipName)
 		{
-			played = clipName;
 		}
 	}
 }

@@ -8,13 +8,11 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13,
-		WebGLPlayer = 17,
-		Switch = 32,
+		WindowsPlayer,
+		IPhonePlayer,
+		Android,
+		LinuxPlayer,
+		Switch,
 	}
 
 	public static class Application

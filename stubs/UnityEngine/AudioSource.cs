@@ -1,5 +1,7 @@
 // Stand-in for Unity's UnityEngine.AudioSource (engine not available here): keeps clip, volume,
-// pitch, whether it is playing and the last one-shot sound it was given; makes no sound.
+// pitch and whether it is playing, and lists the one-shot sounds played; makes no sound.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public sealed class AudioSource : Behaviour
@@ -10,8 +12,15 @@ namespace UnityEngine
 
 		public bool isPlaying { get; private set; }
 
-		/// <summary>The last sound effect played through PlayOneShot, for a host or test to hear.</summary>
-		public AudioClip lastOneShot { get; private set; }
+		private static readonly List<AudioClip> oneShots = new List<AudioClip>();
+
+		/// <summary>The sound effects played through PlayOneShot since the last call, in order, for a host to hear.</summary>
+		public static List<AudioClip> TakeOneShots()
+		{
+			List<AudioClip> taken = new List<AudioClip>(oneShots);
+			oneShots.Clear();
+			return taken;
+		}
 
 		public void Play()
 		{
@@ -35,7 +44,10 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip oneShot)
 		{
-			lastOneShot = oneShot;
+			if (oneShot != null)
+			{
+				oneShots.Add(oneShot);
+			}
 		}
 	}
 }

@@ -1,11 +1,12 @@
 // Stand-in for Unity's UnityEngine.Camera (engine not available here): keeps the settings the code
-// sets; draws nothing. Camera.main is the first active camera tagged "MainCamera".
+// and the scene builders set; draws nothing. Camera.main is the first active camera tagged
+// "MainCamera".
 namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-		public float orthographicSize = 5f;
+		public Color backgroundColor;
+		public float orthographicSize;
 		public RenderTexture targetTexture;
 
 		public static Camera main

@@ -86,6 +86,7 @@ namespace UnityEngine
 			EventSystem.current = null;
 			Screen.Reset();
 			AudioListener.volume = 1f;
+			AudioSource.TakeOneShots();
 			SceneManager.Reset();
 			Physics.Reset();
 			QuitRequested = false;

@@ -16,9 +16,10 @@ using UnityEngine.Serialization;
 
 namespace UnityEngine
 {
-	internal static class JsonAsset
+	public static class JsonAsset
 	{
-		internal static void Fill(object target, string json)
+		/// <summary>Sets the object's saved fields from JSON, as an asset or a scene object is loaded.</summary>
+		public static void Fill(object target, string json)
 		{
 			using (JsonDocument document = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
 			{
@@ -32,7 +33,7 @@ namespace UnityEngine
 			{
 				if (!TryGetField(json, field, out JsonElement value))
 				{
-					FillEmpty(target, field, 0);
+					FillEmpty(target, field);
 				}
 				else
 				{
@@ -48,11 +49,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Gives a null array, list, string or [Serializable] class field an empty value (to Unity's depth limit).</summary>
-		private static void FillEmpty(object target, FieldInfo field, int depth)
+		/// <summary>Gives a null array, list, string or [Serializable] class field an empty value.</summary>
+		private static void FillEmpty(object target, FieldInfo field)
 		{
 			Type type = field.FieldType;
-			if (field.GetValue(target) != null || depth > 7)
+			if (field.GetValue(target) != null)
 			{
 				return;
 			}
@@ -73,7 +74,7 @@ namespace UnityEngine
 				object instance = SerializedFields.NewInstance(type);
 				foreach (FieldInfo inner in SerializedFields.Of(type))
 				{
-					FillEmpty(instance, inner, depth + 1);
+					FillEmpty(instance, inner);
 				}
 				field.SetValue(target, instance);
 			}

@@ -1,6 +1,6 @@
-// Stand-in for Unity's UnityEngine.PlayerPrefs (engine not available here): int/float/string values
+// Stand-in for Unity's UnityEngine.PlayerPrefs (engine not available here): int and string values
 // kept in memory, read from <persistentDataPath>/PlayerPrefs.txt on first use and written there by
-// Save(). File format: one "type<TAB>key<TAB>value" line a key (type i, f or s; \, tab and line
+// Save(). File format: one "type<TAB>key<TAB>value" line a key (type i or s; \, tab and line
 // breaks escaped).
 using System;
 using System.Collections.Generic;
@@ -25,16 +25,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value)
-		{
-			Values[key] = value;
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out object value) && value is float f ? f : defaultValue;
-		}
-
-		public static void SetFloat(string key, float value)
 		{
 			Values[key] = value;
 		}
@@ -69,7 +59,7 @@ namespace UnityEngine
 			StringBuilder text = new StringBuilder();
 			foreach (KeyValuePair<string, object> pair in Values)
 			{
-				string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+				string type = pair.Value is int ? "i" : "s";
 				string value = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
 				text.Append(type).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(value)).Append('\n');
 			}
@@ -115,9 +105,6 @@ namespace UnityEngine
 			{
 				case "i":
 					values[key] = int.Parse(value, CultureInfo.InvariantCulture);
-					break;
-				case "f":
-					values[key] = float.Parse(value, CultureInfo.InvariantCulture);
 					break;
 				default:
 					values[key] = value;

@@ -16,9 +16,9 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		private const string WidthKey = "Screenmanager Resolution Width";
-		private const string HeightKey = "Screenmanager Resolution Height";
-		private const string FullScreenKey = "Screenmanager Fullscreen mode";
+		private const string WidthKey = "ScreenWidth";
+		private const string HeightKey = "ScreenHeight";
+		private const string FullScreenKey = "ScreenFullScreen";
 		private static bool loaded;
 		private static int currentWidth;
 		private static int currentHeight;

@@ -18,12 +18,23 @@ namespace UnityEngine
 {
 	public static class JsonAsset
 	{
+		private static readonly JsonDocumentOptions Options = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
+
 		/// <summary>Sets the object's saved fields from JSON, as an asset or a scene object is loaded.</summary>
 		public static void Fill(object target, string json)
 		{
-			using (JsonDocument document = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
+			using (JsonDocument document = JsonDocument.Parse(json, Options))
 			{
 				Fill(target, document.RootElement);
+			}
+		}
+
+		/// <summary>A value of the type read from JSON, as a saved field's value is read.</summary>
+		public static object Read(string json, Type type)
+		{
+			using (JsonDocument document = JsonDocument.Parse(json, Options))
+			{
+				return Convert(document.RootElement, type);
 			}
 		}
 

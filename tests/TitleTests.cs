@@ -117,6 +117,9 @@ public class TitleTests : MenuPlay
         Assert.DoesNotContain("music:", Screen());
         Assert.Contains("== screen: 405x720 windowed", Screen());
         Assert.Equal(90f, Camera.main.transform.eulerAngles.z, 0.01f);
+        Click("Options");
+        Click("Music");
+        Assert.Contains("music: TitleMusic", Screen());
     }
 
     [Fact]

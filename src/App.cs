@@ -139,9 +139,11 @@ public class App : MonoBehaviour {
       gameObject.AddComponent(typeof(LogEventDataToFile));
     }
 
-    // On mobile store builds this is a second load request, since the receipt callbacks also start
-    // WaitBeforeLoadingTitle.
-    StartCoroutine(WaitBeforeLoadingTitle());
+    // On mobile store builds the receipt callbacks start WaitBeforeLoadingTitle instead, once
+    // ownership is known.
+    if (appConfig.platform != Platform.MobileStore) {
+      StartCoroutine(WaitBeforeLoadingTitle());
+    }
   }
 
   /// <summary>

@@ -104,7 +104,8 @@ public class ArcadeCredits : MonoBehaviour
 			AddCredits(1);
 			
 			// Show the consolation credit
-			ArcadeCreditsDisplay.reference.SetConsolationCreditTextVisible(true);
+			if (ArcadeCreditsDisplay.reference != null)
+				ArcadeCreditsDisplay.reference.SetConsolationCreditTextVisible(true);
 			return true;
 		}
 		
@@ -138,7 +139,8 @@ public class ArcadeCredits : MonoBehaviour
 			UpdateTextIfPresent(false);
 
 			// Hide the consolation credit
-			ArcadeCreditsDisplay.reference.SetConsolationCreditTextVisible(false);
+			if (ArcadeCreditsDisplay.reference != null)
+				ArcadeCreditsDisplay.reference.SetConsolationCreditTextVisible(false);
 		}
 	}
 

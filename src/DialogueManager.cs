@@ -22,6 +22,7 @@ public class DialogueLine
     {
         dialogueText = text;
         dialogueEmotion = emotion;
+        localise = false;
     }
 }
 
@@ -106,12 +107,12 @@ public class DialogueManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The localise flag and dialogueText are not read here. The text always comes from the
-    /// translation token.
+    /// A localised line's text comes from its translation token; any other line shows its
+    /// dialogueText.
     /// </summary>
     public void DisplayDialogueAsClass(DialogueLine dialogue, bool displayThenHide)
     {
-        string text = LocalizationManager.GetTranslation(dialogue.localisedToken);
+        string text = dialogue.localise ? LocalizationManager.GetTranslation(dialogue.localisedToken) : dialogue.dialogueText;
         DisplayDialogue(text, dialogue.dialogueEmotion, displayThenHide);
     }
 
@@ -128,11 +129,13 @@ public class DialogueManager : MonoBehaviour
         cAnimator.ResetTrigger("EndSpeechAnim");
         
         currentText = dialogueText;
-        // The images are already turned on before this check. A null line therefore leaves an
-        // empty box in whatever state was before.
+        // The images are already turned on before this check. A null line therefore leaves the
+        // box in whatever state was before, and a hidden box is hidden again.
         if(currentText == null)
         {
             Debug.LogWarning(dialogueText + " string is empty.");
+            if (state == DialogueState.Hidden)
+                HideDialogue();
             return;
         }
 

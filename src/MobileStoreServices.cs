@@ -2,8 +2,8 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// Placeholder store-services layer: sign-in, leaderboard and achievement calls only log or do
-/// nothing, so callers can invoke them freely on this build.
+/// Placeholder store-services layer: sign-in reports a failed sign-in, and leaderboard and
+/// achievement calls only log or do nothing, so callers can invoke them freely on this build.
 /// </summary>
 public class MobileStoreServices : MonoBehaviour
 {
@@ -40,6 +40,7 @@ public class MobileStoreServices : MonoBehaviour
     public void SignIn()
     {
         Debug.Log("[SNS] Not signing in.");
+        App.instance.SocialSignedIn(false);
     }
 
     public void SignOut()

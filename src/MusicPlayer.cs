@@ -32,6 +32,8 @@ public class MusicPlayer : MonoBehaviour
 	{
 		if(musicState != MusicState.Playing)
 		{
+			// A fade-out still running would stop the music again, so it is cancelled.
+			StopAllCoroutines();
 			// A fade may have left the volume at 0, so a plain Play always restarts at full
 			// volume.
 			cAudioSource.volume = 1.0f;
@@ -60,8 +62,10 @@ public class MusicPlayer : MonoBehaviour
 
 	public void FadeOut(float duration, bool keepPositionOnResume)
 	{
-		// Paused keeps the playback position for a later resume; Stopped rewinds.
-		StartCoroutine(FadeVolumeOverTime(0, duration, keepPositionOnResume ? MusicState.Paused : MusicState.Stopped));
+		// Paused keeps the playback position for a later resume; Stopped rewinds. The state is the
+		// target at once, so a Play or FadeIn during the fade takes over from it.
+		musicState = keepPositionOnResume ? MusicState.Paused : MusicState.Stopped;
+		StartCoroutine(FadeVolumeOverTime(0, duration, musicState));
 		return;
 	}
 
@@ -69,6 +73,7 @@ public class MusicPlayer : MonoBehaviour
 	{
 		if(musicState != MusicState.Playing)
 		{
+			StopAllCoroutines();
 			cAudioSource.clip = music;
 			StartCoroutine(FadeVolumeOverTime(1, duration, MusicState.Playing));
 		}

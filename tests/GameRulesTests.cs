@@ -146,6 +146,9 @@ public class GameRulesTests : GameRun
         Assert.Null(Object.FindObjectOfType<Boss>());
         Jump();
         Assert.NotNull(Object.FindObjectOfType<Boss>());
+        Jump();
+        Wait(2f);
+        Assert.Contains("music: MusicGame", Screen());
     }
 
     [Fact]

@@ -248,8 +248,8 @@ public class GameTests : GameRun
     [Fact]
     public void TheMobileStoreSignsInTimesOutCountsAchievementsPostsScoresAndOffersThePlusContent()
     {
-        Open("Start", "platform=MobileStore");
-        Assert.Equal(LocalizationManager.GetTranslation("ACC_SigningIn"), Shown("StatusText"));
+        Assert.Contains("[SNS] Not signing in.", Output(() => Open("Start", "platform=MobileStore")));
+        Assert.Equal(LocalizationManager.GetTranslation("IAP_ReceiptTimeout"), Shown("StatusText"));
         Wait(2f);
         Assert.Equal("Title", Scene);
         Wait(1.5f);

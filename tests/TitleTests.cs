@@ -86,6 +86,14 @@ public class TitleTests : MenuPlay
         Assert.Equal("Volume", Selected);
         Click("Back");
         Assert.Contains("text Header: " + Tr("HEADER_Home"), Screen());
+        var plain = Resources.Load<DialogueLineConfig>("DL_Colours").dialogueLine;
+        plain.localise = false;
+        plain.dialogueText = "Paint it all by hand.";
+        Input("DownArrow");
+        Input("DownArrow");
+        Wait(3f);
+        Assert.Equal("Colours", Selected);
+        Assert.Contains("text DialogueText: " + plain.dialogueText + "\n", Screen());
         Assert.False(Engine.QuitRequested);
         Input("Escape");
         Assert.True(Engine.QuitRequested);

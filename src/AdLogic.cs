@@ -63,6 +63,8 @@ public class AdLogic : MonoBehaviour {
 
   public void ShowBanner() {
     if (!displayingBanner) {
+      // A delayed hide still waiting would hide this banner, so it is cancelled.
+      StopAllCoroutines();
       displayingBanner = true;
       RequestAds.instance.RequestBanner();
     }

@@ -28,8 +28,8 @@ public class ArcadeCreditsDisplay : MonoBehaviour
 
 	public void UpdateCreditsText(int credits, bool showAnimation)
 	{
-		// While in free play, the count is not stored here. Leaving free play shows the last value
-		// recorded before it started.
+		// While in free play, the count is not stored here. Leaving free play shows the real count
+		// again.
 		if (tempFreePlay) return; // Ignore text updates if in free play mode
 		
 		tempCredits = credits; // If not in free play, remember this credits it has just been updated.
@@ -59,9 +59,9 @@ public class ArcadeCreditsDisplay : MonoBehaviour
 		}
 		else
 		{
-			// Only shows the cached count once tempFreePlay is false, so the check inside
+			// Only shows the real count once tempFreePlay is false, so the check inside
 			// UpdateCreditsText lets it through.
-			UpdateCreditsText(tempCredits, false);
+			UpdateCreditsText(ArcadeCredits.instance.GetCredits(), false);
 			freePlayOff.SetActive(true);
 			freePlayOn.SetActive(false);
 		}

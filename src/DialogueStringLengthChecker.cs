@@ -26,7 +26,7 @@ public class DialogueStringLengthChecker : MonoBehaviour {
 	// Contains the random dialogue lines used in-game.
 	public RandomDialogueLines[] randomLines;
 	private int currentRandomLine;
-	private int currentRandomSubLine;
+	private int currentRandomSubLine = -1;
 
 	private void Start () {
 		// Needs at least one button line, or this throws on start.

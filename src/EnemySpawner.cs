@@ -181,8 +181,8 @@ public class EnemySpawner : MonoBehaviour {
                     currentDelayReduction = currentDelayReduction * delayReductionDampener;
                 }
             }
-            //check to see if it's fallen below the falloff threshold after decrementing
-            if (delayBetweenEnemies < delayFalloffThreshold) {
+            //else check to see if it's fallen below the falloff threshold after decrementing
+            else if (delayBetweenEnemies < delayFalloffThreshold) {
                 currentDelayReduction = currentDelayReduction * delayReductionDampener;
             }
         }

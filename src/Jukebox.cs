@@ -78,7 +78,7 @@ public class Jukebox : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The delay argument is ignored, and playback always starts immediately.
+	/// Playback starts after playDelay seconds, or at once when it is 0.
 	/// </summary>
 	public void PlayMain(float playDelay = 0f)
 	{
@@ -86,7 +86,7 @@ public class Jukebox : MonoBehaviour
 		
 		// The second FadeOut argument is true for the main track and false for the boss track
 		// everywhere here. Their meaning is set by MusicPlayer.
-		cMusicPlayerMain.Play(0f);
+		cMusicPlayerMain.Play(playDelay);
 	}
 
 	public void PauseMain()

@@ -21,6 +21,7 @@ public class ShareScore : MonoBehaviour
     public void TakeScreenShot(int width, int height, string shareCaption, string shareMessage)
     {
 		RenderTexture renderTexture = new RenderTexture(width, height, 24);
+		Destroy(capturedScreenShot);
 		capturedScreenShot = new Texture2D(width, height, TextureFormat.RGB24, false);
 
 		RenderTexture.active = renderTexture;

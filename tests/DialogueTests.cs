@@ -19,7 +19,7 @@ public class DialogueTests : Play
         Input("DownArrow");
         Input("Return");
         Wait(3f);
-        var line = Resources.Load<RandomDialogueLines>("RandomDialogueLines_GameOverBad").dialogueLines[1];
+        var line = Resources.Load<RandomDialogueLines>("RandomDialogueLines_GameOverBad").dialogueLines[0];
         Assert.Contains("text CurrentToken: " + line.localisedToken, Screen());
         Assert.Contains("text DialogueText: " + LocalizationManager.GetTranslation(line.localisedToken), Screen());
 

@@ -12,7 +12,6 @@ public class ArcadeCreditsDisplay : MonoBehaviour
 	[SerializeField] private GameObject freePlayOff;
 	[SerializeField] private GameObject consolationCreditText;
 
-	private int tempCredits;
 	private bool tempFreePlay;
 
 
@@ -32,7 +31,6 @@ public class ArcadeCreditsDisplay : MonoBehaviour
 		// again.
 		if (tempFreePlay) return; // Ignore text updates if in free play mode
 		
-		tempCredits = credits; // If not in free play, remember this credits it has just been updated.
 		creditsText.text = credits.ToString();
 
 		if (showAnimation)

@@ -82,13 +82,13 @@ public static class Program
     {
         var asset = words.Length > 2 && words[1].StartsWith("RandomDialogueLines_") ? Resources.Load<RandomDialogueLines>(words[1]) : null;
         var tool = asset == null ? null : typeof(RandomDialogueLines).GetMethod(words[2], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-        bool flag = false;
-        if (tool == null || (tool.GetParameters().Length == 1 && !(words.Length > 3 && bool.TryParse(words[3], out flag))))
+        bool toolArgument = false;
+        if (tool == null || (tool.GetParameters().Length == 1 && !(words.Length > 3 && bool.TryParse(words[3], out toolArgument))))
         {
             Console.WriteLine("Unknown dialogue lines asset or tool: " + string.Join(" ", words.Skip(1)));
             return;
         }
-        tool.Invoke(asset, tool.GetParameters().Length == 1 ? new object[] { flag } : null);
+        tool.Invoke(asset, tool.GetParameters().Length == 1 ? new object[] { toolArgument } : null);
         foreach (DialogueLine line in asset.dialogueLines)
             Console.WriteLine(line.localisedToken + " | " + line.localise + " | " + line.dialogueText);
     }

@@ -20,10 +20,10 @@ public class AdLogic : MonoBehaviour {
 
   public void StartManually() {
     instance = this;
-    SetNextInterstiailRequirements();
+    SetNextInterstitialRequirements();
   }
 
-  private void SetNextInterstiailRequirements() {
+  private void SetNextInterstitialRequirements() {
     gamesPlayedSinceLastInterstitial = 0;
     // The float overload includes both ends: the wait is 45 to 90 seconds from now.
     timeWhenNextInterstitialAllowed = Time.time + Random.Range(secondsRequiredMin, secondsRequiredMax);
@@ -54,7 +54,7 @@ public class AdLogic : MonoBehaviour {
   public void ShowInterstitial() {
     RequestAds.instance.ShowInterstitial();
     // Showing an ad resets the count and picks new random targets.
-    SetNextInterstiailRequirements();
+    SetNextInterstitialRequirements();
   }
 
   private void CleanupInterstitial() {

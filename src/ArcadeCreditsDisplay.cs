@@ -12,7 +12,7 @@ public class ArcadeCreditsDisplay : MonoBehaviour
 	[SerializeField] private GameObject freePlayOff;
 	[SerializeField] private GameObject consolationCreditText;
 
-	private bool tempFreePlay;
+	private bool inFreePlay;
 
 
 	void Awake()
@@ -21,15 +21,15 @@ public class ArcadeCreditsDisplay : MonoBehaviour
 
 		// Depends on ArcadeCredits.instance already being set. Its Awake must run before this one.
 		UpdateCreditsText(ArcadeCredits.instance.GetCredits(), false);
-		tempFreePlay = ArcadeCredits.instance.GetFreePlay();
-		SetFreePlay(tempFreePlay);
+		inFreePlay = ArcadeCredits.instance.GetFreePlay();
+		SetFreePlay(inFreePlay);
 	}
 
 	public void UpdateCreditsText(int credits, bool showAnimation)
 	{
 		// While in free play, the count is not stored here. Leaving free play shows the real count
 		// again.
-		if (tempFreePlay) return; // Ignore text updates if in free play mode
+		if (inFreePlay) return; // Ignore text updates if in free play mode
 		
 		creditsText.text = credits.ToString();
 
@@ -42,7 +42,7 @@ public class ArcadeCreditsDisplay : MonoBehaviour
 
 	public void SetFreePlay(bool freePlay)
 	{
-		tempFreePlay = freePlay;
+		inFreePlay = freePlay;
 
 		if (freePlay)
 		{
@@ -57,7 +57,7 @@ public class ArcadeCreditsDisplay : MonoBehaviour
 		}
 		else
 		{
-			// Only shows the real count once tempFreePlay is false, so the check inside
+			// Only shows the real count once inFreePlay is false, so the check inside
 			// UpdateCreditsText lets it through.
 			UpdateCreditsText(ArcadeCredits.instance.GetCredits(), false);
 			freePlayOff.SetActive(true);

@@ -44,13 +44,13 @@ public class ArcadeIcon : MonoBehaviour
 		// Call game over consolation credits
 		if (!App.IsSpecialEventBuild())
 		{
-			var _score = ScoreManager.instance;
+			var scoreManager = ScoreManager.instance;
 			// With no ScoreManager, for example on the title screen, no consolation credit is
 			// given.
-			if (_score != null)
+			if (scoreManager != null)
 			{
 				// Give a consolation credit if the player scored low enough
-				if ((int) _score.GetFinalScore() <= App.instance.arcadeConfig.consolationCreditScoreMax)
+				if ((int) scoreManager.GetFinalScore() <= App.instance.arcadeConfig.consolationCreditScoreMax)
 				{
 					ArcadeCredits.instance.UseConsolationCredit();
 				}

@@ -9,14 +9,14 @@ using UnityEngine.EventSystems;
 [RequireComponent(typeof(Button))]
 public class ButtonObject_EventReceiver : EventTrigger
 {
-    ButtonObject newButton;
+    ButtonObject buttonObject;
 
     public bool showDebugLogs;
 
     void Awake()
     {
         // Needs ButtonObject on the same object; without it every handler below throws.
-        newButton = GetComponent<ButtonObject>();
+        buttonObject = GetComponent<ButtonObject>();
     }
 
     public override void OnDeselect(BaseEventData data)
@@ -25,8 +25,8 @@ public class ButtonObject_EventReceiver : EventTrigger
         {
             Debug.Log("OnDeselect called.");
         }
-        newButton.enableBackground = false;
-        newButton.ButtonHighlightExit();
+        buttonObject.enableBackground = false;
+        buttonObject.ButtonHighlightExit();
     }
 
     public override void OnMove(AxisEventData data)
@@ -47,7 +47,7 @@ public class ButtonObject_EventReceiver : EventTrigger
         }
 
         // Background is hidden while pressed and shown again on release in OnPointerUp.
-        newButton.enableBackground = false;
+        buttonObject.enableBackground = false;
     }
 
     public override void OnPointerDown(PointerEventData data)
@@ -57,7 +57,7 @@ public class ButtonObject_EventReceiver : EventTrigger
             Debug.Log("OnPointerDown called.");
         }
 
-        newButton.enableBackground = false;
+        buttonObject.enableBackground = false;
     }
 
     public override void OnPointerEnter(PointerEventData data)
@@ -67,10 +67,10 @@ public class ButtonObject_EventReceiver : EventTrigger
             Debug.Log("OnPointerEnter called.");
         }
 
-        newButton.enableBackground = true;
+        buttonObject.enableBackground = true;
         // Pointer enter and select both use the same highlight path, so a mouse and a controller
         // behave alike.
-        newButton.ButtonHighlightEnter();
+        buttonObject.ButtonHighlightEnter();
     }
 
     public override void OnPointerExit(PointerEventData data)
@@ -80,8 +80,8 @@ public class ButtonObject_EventReceiver : EventTrigger
             Debug.Log("OnPointerExit called.");
         }
 
-        newButton.enableBackground = false;
-        newButton.ButtonHighlightExit();
+        buttonObject.enableBackground = false;
+        buttonObject.ButtonHighlightExit();
     }
 
     public override void OnPointerUp(PointerEventData data)
@@ -91,7 +91,7 @@ public class ButtonObject_EventReceiver : EventTrigger
             Debug.Log("OnPointerUp called.");
         }
 
-        newButton.enableBackground = true;
+        buttonObject.enableBackground = true;
     }
 
     public override void OnSelect(BaseEventData data)
@@ -101,8 +101,8 @@ public class ButtonObject_EventReceiver : EventTrigger
             Debug.Log("OnSelect called.");
         }
 
-        newButton.enableBackground = true;
-        newButton.ButtonHighlightEnter();
+        buttonObject.enableBackground = true;
+        buttonObject.ButtonHighlightEnter();
     }
 
     public override void OnSubmit(BaseEventData data)
@@ -112,6 +112,6 @@ public class ButtonObject_EventReceiver : EventTrigger
             Debug.Log("OnSubmit called.");
         }
 
-        newButton.enableBackground = false;
+        buttonObject.enableBackground = false;
     }
 }

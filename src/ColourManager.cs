@@ -160,13 +160,13 @@ public class ColourManager : MonoBehaviour
 	{
 		// A preset overwrites all six indices at once. The saved per-sprite prefs are left as they
 		// were, so a reload restores the last individually chosen colours.
-		ColourPreset p = colourPalettes[currentPaletteIndex].presets[currentPresetIndex];
-		colourIndexShip = p.indexShip;
-		colourIndexAlien = p.indexAlien;
-		colourIndexEffect = p.indexEffect;
-		colourIndexPowerup = p.indexPowerup;
-		colourIndexShield = p.indexShield;
-		colourIndexBackground = p.indexBackground;
+		ColourPreset preset = colourPalettes[currentPaletteIndex].presets[currentPresetIndex];
+		colourIndexShip = preset.indexShip;
+		colourIndexAlien = preset.indexAlien;
+		colourIndexEffect = preset.indexEffect;
+		colourIndexPowerup = preset.indexPowerup;
+		colourIndexShield = preset.indexShield;
+		colourIndexBackground = preset.indexBackground;
 
 		BroadcastChange ();
 	}

@@ -117,21 +117,21 @@ public class GameController : MonoBehaviour // GameController takes care of star
 
 		currentGameMode = App.GetGameMode ();
 
-		GameModeSettings tempSettings;
+		GameModeSettings modeSettings;
 		if (currentGameMode == GameMode.CoinGrab)
-			tempSettings = settingsCoinGrab;
+			modeSettings = settingsCoinGrab;
 		
 		else
-			tempSettings = settingsNormal; // default normal setting
+			modeSettings = settingsNormal; // default normal setting
 
 
         cShieldSpawner = GetComponent<ShieldSpawner>();
         cHyperdrive = GetComponent<Hyperdrive>();
         cTimeout = GetComponent<TimeoutReturnToTitle>();
 
-		GetComponent<EnemySpawner> ().Initialise (tempSettings.startDelayBetweenEnemies, tempSettings.waveStartDelayDampener, tempSettings.startDelayReduction, tempSettings.poolObjectType);
-		GetComponent<PowerupSpawner> ().Initialise (tempSettings.powerupSpawnDelayMin, tempSettings.powerupSpawnDelayMax);
-		cHyperdrive.Initialise (tempSettings.hyperdriveDuration);
+		GetComponent<EnemySpawner> ().Initialise (modeSettings.startDelayBetweenEnemies, modeSettings.waveStartDelayDampener, modeSettings.startDelayReduction, modeSettings.poolObjectType);
+		GetComponent<PowerupSpawner> ().Initialise (modeSettings.powerupSpawnDelayMin, modeSettings.powerupSpawnDelayMax);
+		cHyperdrive.Initialise (modeSettings.hyperdriveDuration);
 		
         // Must run before PrepareDialogue below, which reads the pilot name from
         // NameManager.instance.
@@ -140,7 +140,7 @@ public class GameController : MonoBehaviour // GameController takes care of star
 
 		// Zero or less means shields never appear by sector count; only gifCaptureMode turns them
 		// on then.
-		shieldAppearanceSector = tempSettings.shieldAppearanceSector;
+		shieldAppearanceSector = modeSettings.shieldAppearanceSector;
 
 		if (App.usingAchievements)
         {

@@ -26,10 +26,10 @@ public class StatsPopup : MonoBehaviour
 
         // Bullets missed are subtracted from bullets fired, so this is the hit count. Example: 40
         // fired, 10 missed gives 30.
-        float truncatedBullets = (int)statsComponent.statBullets - (int)statsComponent.statBulletsMissed;
+        float bulletsHit = (int)statsComponent.statBullets - (int)statsComponent.statBulletsMissed;
         // With 0 bullets fired this becomes 0/0, which gives NaN in float math. The NaN is handled
         // further down rather than guarded here.
-        float accuracy = (truncatedBullets * 100) / (int)statsComponent.statBullets;
+        float accuracy = (bulletsHit * 100) / (int)statsComponent.statBullets;
 
         // Clamping keeps a bad count, such as more misses than shots, inside 0 to 100. Clamp does
         // not turn NaN into a number, so the check below is still needed.

@@ -203,8 +203,7 @@ public class App : MonoBehaviour {
   /// Every platform except Switch uses the PC config.
   /// </summary>
   private void SetupPlatformConfig() {
-    Platform platform = appConfig.platform;
-    switch (platform) {
+    switch (appConfig.platform) {
       case Platform.NintendoSwitch:
         platformConfig = platformConfig_NintendoSwitch;
         break;

@@ -153,11 +153,10 @@ public class ButtonOutput_Share : ButtonOutput
     private void CaptureScreenshot()
     {
         m_NumberCount++;
-        String tempNumberCount = m_NumberCount.ToString();
 
         // Example: score 1200, name "Ace", third save gives "sns_screenshot_1200_ace_3.png" after
         // ToLower.
-        string screenshotFilename = "sns_screenshot_" + _score + "_" + _name + "_" + tempNumberCount + ".png";
+        string screenshotFilename = "sns_screenshot_" + _score + "_" + _name + "_" + m_NumberCount + ".png";
         screenshotFilename = screenshotFilename.ToLower();
 
 
@@ -172,9 +171,7 @@ public class ButtonOutput_Share : ButtonOutput
 
     private void CreateFolderIfNonExistent(string directoryPath)
     {
-        bool doesExist = Directory.Exists(directoryPath);
-
-        if (!doesExist)
+        if (!Directory.Exists(directoryPath))
         {
             Debug.Log("Directory doesn't exist. Creating...");
             Directory.CreateDirectory(directoryPath);

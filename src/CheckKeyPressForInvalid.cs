@@ -64,8 +64,7 @@ public class CheckKeyPressForInvalid : MonoBehaviour {
 				// Remove MouseButton0, MouseButton1, MouseButton2
 				if (countMouseButtonsAsInvalid) {
 					// Mouse buttons are matched by name: any KeyCode whose name contains "Mouse".
-					KeyCode kc = (KeyCode) values[i];
-					string kcString = kc.ToString();
+					string kcString = ((KeyCode) values[i]).ToString();
 
 					// Incoming keyCode is a mouse button.
 					if (kcString.Contains("Mouse")) {

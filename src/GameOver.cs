@@ -77,7 +77,7 @@ public class GameOver : MonoBehaviour // The GameOver text and button, and is al
 		instance = this;
 
 		currentPlatform = App.GetPlatform ();
-		highScoreTextColour = (Color32)ColourManager.GetChosenColour (ColouredSpriteType.Powerup);
+		highScoreTextColour = ColourManager.GetChosenColour (ColouredSpriteType.Powerup);
 		gameOverButtons.SetActive (false);
 
 	}
@@ -257,12 +257,9 @@ public class GameOver : MonoBehaviour // The GameOver text and button, and is al
 		
 
 		// Shows the bonus as a percentage, e.g. multiplier 1.25 gives "400 + 25%".
-		ObscuredFloat multiplierNumerator = (multiplier - 1) * 100;
+		ObscuredFloat bonusPercent = (multiplier - 1) * 100;
 
-        string scoreComponentText = baseScore.ToString () + " + " + multiplierNumerator + "%"; // text setting begins here
-
-
-		return scoreComponentText;
+        return baseScore.ToString () + " + " + bonusPercent + "%";
 
 
 	}
@@ -317,9 +314,9 @@ public class GameOver : MonoBehaviour // The GameOver text and button, and is al
     {
 
 		string scoreName = (string)LocalHighScores.instance.localHighScores [i].Name;
-		char[] removeSuffixChar = "#".ToCharArray ();
+		char[] leadingHashChars = "#".ToCharArray ();
 		// Leading "#" characters are stripped from stored names before display.
-		scoreName = scoreName.TrimStart (removeSuffixChar);
+		scoreName = scoreName.TrimStart (leadingHashChars);
 
 		highScoreNames10 [i].text = scoreName;
 		highScoreKills10 [i].text = LocalHighScores.instance.localHighScores [i].Score.ToString ();

@@ -31,8 +31,8 @@ public class RandomDialogueLines : ScriptableObject {
 			// The first character is kept and the rest lowered, then the line is quoted with a
 			// full stop. For example, HELLO THERE becomes "Hello there.". An empty line throws,
 			// and running it twice adds another set of quotes.
-			string removeFirstLetter = dialogueLines[i].dialogueText.Substring(0, 1) + dialogueLines[i].dialogueText.Substring(1).ToLower();
-			dialogueLines[i].dialogueText = "\"" + removeFirstLetter + ".\"";
+			string sentenceCase = dialogueLines[i].dialogueText.Substring(0, 1) + dialogueLines[i].dialogueText.Substring(1).ToLower();
+			dialogueLines[i].dialogueText = "\"" + sentenceCase + ".\"";
 		}
 	}
 
@@ -40,9 +40,7 @@ public class RandomDialogueLines : ScriptableObject {
 		for (int i = 0; i < dialogueLines.Length; i++) {
 			// Tokens follow array order, e.g. index 3 gets "DL_GAMEPLAY_3". Reordering lines and
 			// running this again changes their keys.
-			string token = tokenBase + i.ToString();
-
-			dialogueLines[i].localisedToken = token;
+			dialogueLines[i].localisedToken = tokenBase + i.ToString();
 		}
 	}
 

@@ -33,10 +33,9 @@ public class TATEModeAdjuster : MonoBehaviour
 		portraitCamSize = defaultCamSize / 1.77777778f;
 
 		// Collect setting and apply
-		var _portraitEnabled = TATEModeManager.IsPortraitMode();
 		// Applies the stored mode once at start, because OnModeChanged fires only when the mode is
 		// toggled later.
-		SetByMode(_portraitEnabled);
+		SetByMode(TATEModeManager.IsPortraitMode());
 	}
 		
 	

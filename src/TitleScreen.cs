@@ -131,12 +131,8 @@ public class TitleScreen : MonoBehaviour
     /// </summary>
     private string TrimNameToken(string trimString)
     {
-        string removeToken = "#";
-        char[] charForRemoval = removeToken.ToCharArray();
         // TrimStart removes every leading '#', not just one.
-        trimString = trimString.TrimStart(charForRemoval);
-
-        return trimString;
+        return trimString.TrimStart('#');
     }
 
     private IEnumerator DelayBeforeAnimation()

@@ -20,9 +20,8 @@ public class VersionNumberText : MonoBehaviour
 		cLocalize.enabled = true;
 		
 		// Then set the text
-		string VERSION_NUMBER = App.instance.appConfig.buildVersionAsString;
+		string versionNumber = App.instance.appConfig.buildVersionAsString;
 		// If the localized text has no token, the text is left unchanged.
-		string tempText = numberTextField.text.Replace(token, VERSION_NUMBER);
-		numberTextField.text = tempText;
+		numberTextField.text = numberTextField.text.Replace(token, versionNumber);
 	}
 }

@@ -10,7 +10,7 @@ public class ArcadeConfig : ScriptableObject
 	/// <summary>
 	/// Added to the consolation pool each time a token is inserted.
 	/// </summary>
-	public int consolationCreditsPerPayment     = 5;		// Set this to how many credits you'd like to give the player with their first token. Default 5.
+	public int consolationCreditsPerPayment     = 5;		// Default 5.
 	/// <summary>
 	/// Final scores up to and including this value earn a consolation credit. With a value of 10, a
 	/// score of 10 earns one and 11 does not.

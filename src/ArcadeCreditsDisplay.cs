@@ -48,7 +48,6 @@ public class ArcadeCreditsDisplay : MonoBehaviour
 		{
 			freePlayOff.SetActive(false);
 			
-			// Testing here
 			if (!App.IsSpecialEventBuild())
 			{
 				creditsText.text = "FREE PLAY";

@@ -73,7 +73,7 @@ public class ButtonOutput_Share : ButtonOutput
     #endregion
 
     /// <summary>
-    /// Score and name are read once per instance, on the first press, and reused after that.
+    /// Nothing sets this to true, so score and name are read again on every press.
     /// </summary>
     private bool gotScoreAndName = false;
     private string _score;
@@ -133,8 +133,7 @@ public class ButtonOutput_Share : ButtonOutput
         }
 
         // This replaces in the field itself, so after the first press the placeholders are gone.
-        // Later presses keep the first score and name, which only holds because those are read
-        // once anyway.
+        // Later presses keep the first score and name.
         shareMessage = shareMessage.Replace("#SCORE#", _score);
         shareMessage = shareMessage.Replace("#NAME#", _name);
     }

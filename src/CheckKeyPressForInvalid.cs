@@ -5,7 +5,7 @@ public class CheckKeyPressForInvalid : MonoBehaviour {
 	private int[] values;
 
 	// Since the keycodes can be reassigned, these need to be dynamically set.
-	// When an invalid key is pressed, the 'keyPlus' will be matched against this
+	// When an invalid key is pressed, the pressed key will be matched against this
 	// value.
 	private KeyCode escapeButton;
 	private KeyCode escapeJoystick;
@@ -53,8 +53,7 @@ public class CheckKeyPressForInvalid : MonoBehaviour {
 				}
 
 				// Then if countEscapeKeysAsInvalid returns an 'invalid key' as one of the
-				// keycodes used, (which one depends if the player is currently using Arcade
-				// version of the game or not).
+				// keycodes used.
 				if (countEscapeKeysAsInvalid) {
 					if (values[i] == (int) escapeButton || values[i] == (int) escapeJoystick) {
 						return KeyCode.None;

@@ -209,7 +209,7 @@ public class ColourManager : MonoBehaviour
 			OnColoursChanged ();
 	}
 
-	// If the background is changed to a different hard-coded colour to the default
+	// True while the background uses the hard-coded default colour
 	public bool BackgroundUsesDefaultColour()
 	{
 		// Compares against the hard-coded default index only, regardless of which palette is

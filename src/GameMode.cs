@@ -3,9 +3,6 @@
 /// </summary>
 public enum GameMode
 {
-    /// <summary>
-    /// The game modes.
-    /// </summary>
     Normal,
     CoinGrab
 }

@@ -30,7 +30,7 @@ public class LogEventDataToFile : MonoBehaviour
 		string fileName = fileNameTemplate + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + ".txt";	// Filename
 		
 		CreateFolderIfNonExistent(dir);			
-		fileAddress = dir + fileName;											// Final file address to save (stored in logFileName) 
+		fileAddress = dir + fileName;
 		
 		// The header columns match the order written by LogPlayerData: time, name, score, sector,
 		// survived, gap.

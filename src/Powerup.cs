@@ -22,7 +22,6 @@ public class Powerup : MonoBehaviour {
 		}
 	}
 
-	// Called when this powerup is spawned from the Object Pooler.
 	public void UsePhysicsFall () {
 		// Make sure physics are enabled
 		if (cMoveConstantly != null) {

@@ -99,15 +99,15 @@ public static class snsconstants
 /// </summary>
 public enum Platform
 {
-    /// <summary>
-    /// The title screen treats Arcade differently from the other platforms: its own objects, no
-    /// personal score and a music mute check.
-    /// </summary>
     Standalone,
     MobileStandalone,
     MobileStore,
     Steam,
     WebPlayer,
+    /// <summary>
+    /// The title screen treats Arcade differently from the other platforms: its own objects, no
+    /// personal score and a music mute check.
+    /// </summary>
     Arcade,
     NintendoSwitch
 }

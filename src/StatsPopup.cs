@@ -18,7 +18,7 @@ public class StatsPopup : MonoBehaviour
         // If component couldn't be found then output error to console
         if (statsComponent == null)
         {
-            Debug.LogError(gameObject.name + " was unable to find Stats_Rb component.");
+            Debug.LogError(gameObject.name + " was unable to find Stats component.");
             return;
         }
 

@@ -22,7 +22,7 @@ public class TATEModeAdjuster : MonoBehaviour
 		_rectTransform.offsetMin = Vector2.zero;
 		_rectTransform.localPosition = Vector3.zero;
 		
-		// Set layout parent and scale
+		// Set layout parent
 		rotatableRect.gameObject.transform.SetParent(transform);
 		
 		// Set default vars

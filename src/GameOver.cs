@@ -314,9 +314,8 @@ public class GameOver : MonoBehaviour // The GameOver text and button, and is al
     {
 
 		string scoreName = (string)LocalHighScores.instance.localHighScores [i].Name;
-		char[] leadingHashChars = "#".ToCharArray ();
 		// Leading "#" characters are stripped from stored names before display.
-		scoreName = scoreName.TrimStart (leadingHashChars);
+		scoreName = scoreName.TrimStart ('#');
 
 		highScoreNames10 [i].text = scoreName;
 		highScoreKills10 [i].text = LocalHighScores.instance.localHighScores [i].Score.ToString ();
